@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class ButtonOptionsSensitivityDown : MonoBehaviour {
+	public GameObject gameData;
+	public GameObject label;
+
+	void Awake() {
+		gameData = GameObject.FindGameObjectWithTag("Game Data");
+	}
+	
+	void Start () {
+		CheckValue();
+	}
+	
+	void OnClick() {
+		// Sensitivity stops at 1; the label is refreshed even when the value did not change.
+		if (gameData.GetComponent<GameData>().sensitivity > 1) {
+			gameData.GetComponent<GameData>().sensitivity--;
+		}
+		CheckValue();
+	}
+	
+	void CheckValue () {
+		label.GetComponent<tk2dTextMesh>().text = gameData.GetComponent<GameData>().sensitivity.ToString();
+		label.GetComponent<tk2dTextMesh>().Commit();
+		
+	}
+
+}

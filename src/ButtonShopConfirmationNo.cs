@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonShopConfirmationNo : MonoBehaviour {
+
+	
+	void OnClick()
+    {
+        // The hiding is done by ShopConfirmationController, which listens for CloseConfirmation.
+        Messenger.Broadcast("CloseConfirmation");
+    }
+}

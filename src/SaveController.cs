@@ -1,0 +1,152 @@
+using UnityEngine;
+
+public class SaveController : MonoBehaviour {
+	public int gold;
+	public int cash;
+	public float debt;
+	public int[] weaponLevels;
+	public int[] upgradeLevels;
+	public int cosmeticHead;
+	public int weapon;
+	
+	public int chapter;
+	public int level;
+	public int stage;
+	public int progression;
+	public int[] starSystem;
+	
+	public float sensitivity = 2.0f;
+	public int controlType;
+	public int cameraType;
+	public bool musicIsOn = true;
+	public bool soundIsOn = true;
+	
+	public bool overrideSave;
+	
+	void Start() {
+		// GameData must be on the same GameObject. These sizes are only defaults; a saved array
+		// loaded below replaces them with whatever length was stored.
+		weaponLevels = new int[GetComponent<GameData>().weaponLevels.Length];
+		upgradeLevels = new int[GetComponent<GameData>().upgradeLevels.Length];
+		starSystem = new int[GetComponent<GameData>().starSystem.Length];
+		
+		// With overrideSave set, nothing is read, so fields keep their inspector values.
+		if (!overrideSave) {
+			Debug.Log("Loading Game");
+			LoadGame();
+		}
+	}
+	
+	public void SaveInventory() {
+		try {
+			Debug.Log("Saving Inventory");
+			ES2.Save(gold, "goldOwned");
+			ES2.Save(cash, "cashOwned");
+			ES2.Save(weaponLevels, "weaponLevels");
+			ES2.Save(upgradeLevels, "upgradeLevels");
+			ES2.Save(cosmeticHead, "equippedCosmeticHead");
+			ES2.Save(weapon, "equippedWeapon");
+		} catch(ES2InvalidDataException e) {
+			Debug.LogError(e.Message);
+		}
+	}
+	
+	public void SaveProgress() {
+		try {
+			Debug.Log("Saving Progress");
+			ES2.Save(chapter, "chapter");
+			ES2.Save(level, "level");
+			ES2.Save(stage, "stage");
+			ES2.Save(progression, "progression");
+			ES2.Save(starSystem, "starsCollected");
+		} catch(ES2InvalidDataException e) {
+			Debug.LogError(e.Message);
+		}
+	}
+	
+	public void SaveOptions() {
+		try {
+			Debug.Log("Saving Options");
+			ES2.Save(sensitivity, "sensitivity");
+			ES2.Save(controlType, "controlType");
+			ES2.Save(cameraType, "cameraType");
+			ES2.Save(musicIsOn, "music");
+			ES2.Save(soundIsOn, "sound");
+		} catch(ES2InvalidDataException e) {
+			Debug.LogError(e.Message);
+		}
+	}
+	
+	/// <summary>
+	/// Each key is read only if present, so a missing key leaves the current value, e.g.
+	/// sensitivity stays 2.0. Key names must match the Save methods.
+	/// </summary>
+	public void LoadGame() {
+		// Only ES2InvalidDataException is caught; if it is thrown partway, earlier fields stay
+		// loaded and later ones keep their prior values.
+		try {
+			if (ES2.Exists("goldOwned")) {
+				gold = ES2.Load<int>("goldOwned");
+			}
+			if (ES2.Exists("cashOwned")) {
+				cash = ES2.Load<int>("cashOwned");
+			}
+			if (ES2.Exists("weaponLevels")) {
+				weaponLevels = ES2.LoadArray<int>("weaponLevels");
+			}
+			if (ES2.Exists("upgradeLevels")) {
+				upgradeLevels = ES2.LoadArray<int>("upgradeLevels");
+			}
+			if (ES2.Exists("equippedCosmeticHead")) {
+				cosmeticHead = ES2.Load<int>("equippedCosmeticHead");
+			}
+			if (ES2.Exists("equippedWeapon")) {
+				weapon = ES2.Load<int>("equippedWeapon");
+			}
+			if (ES2.Exists("chapter")) {
+				chapter = ES2.Load<int>("chapter");
+			}
+			if (ES2.Exists("level")) {
+				level = ES2.Load<int>("level");
+			}
+			if (ES2.Exists("stage")) {
+				stage = ES2.Load<int>("stage");
+			}
+			if (ES2.Exists("progression")) {
+				progression = ES2.Load<int>("progression");
+			}
+			if (ES2.Exists("starsCollected")) {
+				starSystem = ES2.LoadArray<int>("starsCollected");
+			}
+			if (ES2.Exists("sensitivity")) {
+				sensitivity = ES2.Load<float>("sensitivity");
+			}
+			if (ES2.Exists("controlType")) {
+				controlType = ES2.Load<int>("controlType");
+			}
+			if (ES2.Exists("cameraType")) {
+				cameraType = ES2.Load<int>("cameraType");
+			}
+			// Volume is set only when the key exists; otherwise the audio category keeps its
+			// current volume.
+			if (ES2.Exists("music")) {
+				musicIsOn = ES2.Load<bool>("music");
+				if (musicIsOn) {
+					AudioController.SetCategoryVolume("Music", 100f);
+				} else {
+					AudioController.SetCategoryVolume("Music", 0f);
+				}
+			}
+			if (ES2.Exists("sound")) {
+				soundIsOn = ES2.Load<bool>("sound");
+				if (soundIsOn) {
+					AudioController.SetCategoryVolume("Sound", 100f);
+				} else {
+					AudioController.SetCategoryVolume("Sound", 0f);
+				}
+			}
+		} catch(ES2InvalidDataException e) {
+			Debug.LogError(e.Message);
+		}
+	}
+}

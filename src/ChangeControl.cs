@@ -57,7 +57,7 @@ public class ChangeControl : MonoBehaviour {
 		else
 		{
 			GetComponentInChildren<MeshRenderer>().enabled = false;
-			Check.SetActive(true);
+			Check.SetActive(false);
 		}
 	}
 }

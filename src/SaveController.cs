@@ -14,6 +14,12 @@ public class SaveController : MonoBehaviour {
 	public int stage;
 	public int progression;
 	public int[] starSystem;
+	public int[] DiamondSystem;
+	public int adsTriggerCounter;
+	public bool isFinishedChapter1;
+	public bool isFinishedChapter2;
+	public bool isFinishedChapter3;
+	public bool isFinishedChapter4;
 	
 	public float sensitivity = 2.0f;
 	public int controlType;
@@ -29,6 +35,7 @@ public class SaveController : MonoBehaviour {
 		weaponLevels = new int[GetComponent<GameData>().weaponLevels.Length];
 		upgradeLevels = new int[GetComponent<GameData>().upgradeLevels.Length];
 		starSystem = new int[GetComponent<GameData>().starSystem.Length];
+		DiamondSystem = new int[GetComponent<GameData>().DiamondSystem.Length];
 		
 		// With overrideSave set, nothing is read, so fields keep their inspector values.
 		if (!overrideSave) {
@@ -59,6 +66,9 @@ public class SaveController : MonoBehaviour {
 			ES2.Save(stage, "stage");
 			ES2.Save(progression, "progression");
 			ES2.Save(starSystem, "starsCollected");
+			ES2.Save(DiamondSystem, "diamondsCollected");
+			ES2.Save(adsTriggerCounter, "adsTriggerCounter");
+			ES2.Save(new bool[] {isFinishedChapter1, isFinishedChapter2, isFinishedChapter3, isFinishedChapter4}, "finishedChapters");
 		} catch(ES2InvalidDataException e) {
 			Debug.LogError(e.Message);
 		}
@@ -117,6 +127,19 @@ public class SaveController : MonoBehaviour {
 			}
 			if (ES2.Exists("starsCollected")) {
 				starSystem = ES2.LoadArray<int>("starsCollected");
+			}
+			if (ES2.Exists("diamondsCollected")) {
+				DiamondSystem = ES2.LoadArray<int>("diamondsCollected");
+			}
+			if (ES2.Exists("adsTriggerCounter")) {
+				adsTriggerCounter = ES2.Load<int>("adsTriggerCounter");
+			}
+			if (ES2.Exists("finishedChapters")) {
+				bool[] finished = ES2.LoadArray<bool>("finishedChapters");
+				isFinishedChapter1 = finished[0];
+				isFinishedChapter2 = finished[1];
+				isFinishedChapter3 = finished[2];
+				isFinishedChapter4 = finished[3];
 			}
 			if (ES2.Exists("sensitivity")) {
 				sensitivity = ES2.Load<float>("sensitivity");

@@ -1,0 +1,116 @@
+// The start: stands in for the Unity player. Builds the first scene, then runs frames and reads
+// the player's commands from standard input, one a line.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+		string scene = "RBRSplashScreen";
+		Application.persistentDataPath = "save";
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--data" && i + 1 < args.Length) Application.persistentDataPath = args[++i];
+			else scene = args[i];
+		}
+		Resources.folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		Engine.BuildOrder = Scenes.BuildOrder;
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.LoadScene(scene);
+		Engine.Frame();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (!Run(line.Trim())) break;
+		}
+		Engine.Quit();
+		return 0;
+	}
+
+	static GameObject Target(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) Console.WriteLine("no active object " + name);
+		return go;
+	}
+
+	static void Frames(float seconds)
+	{
+		for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / Engine.FrameTime)); i++) Engine.Frame();
+	}
+
+	/// <summary>Runs one command; false ends the program.</summary>
+	public static bool Run(string line)
+	{
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return true;
+		string arg = words.Length > 1 ? words[1] : "";
+		GameObject target;
+		switch (words[0])
+		{
+			case "tap":
+				if ((target = Target(arg)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "press":
+			case "release":
+				if ((target = Target(arg)) != null) target.SendMessage("OnPress", words[0] == "press", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "send":
+				if ((target = Target(arg)) != null && words.Length > 2) target.SendMessage(words[2]);
+				break;
+			case "key":
+				foreach (string key in arg.Split('+')) Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
+				break;
+			case "hold":
+				Input.Hold(arg);
+				Frames(float.Parse(words[2], CultureInfo.InvariantCulture));
+				Input.Release(arg);
+				break;
+			case "tilt":
+				Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0);
+				break;
+			case "wait":
+				Frames(float.Parse(arg, CultureInfo.InvariantCulture));
+				return true;
+			case "scene":
+				Application.LoadLevel(arg);
+				break;
+			case "look":
+				Look();
+				return true;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("unknown command " + words[0]);
+				return true;
+		}
+		string scene = Application.loadedLevelName;
+		Engine.Frame();
+		// A scene that loaded at the end of that frame starts in the next, before the player looks.
+		if (Application.loadedLevelName != scene) Engine.Frame();
+		return true;
+	}
+
+	// Each active object that shows a text or a sprite, with it.
+	static void Look()
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName);
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+		{
+			Renderer r = go.GetComponent<Renderer>();
+			if (r != null && !r.enabled) continue;
+			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
+			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+			string path = go.name;
+			for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+			if (text != null) Console.WriteLine("  " + path + ": \"" + text.text.Replace("\n", "\\n") + "\"");
+			string turned = go.transform.eulerAngles.z == 0 ? "" : " turned " + Math.Round(go.transform.eulerAngles.z);
+			if (sprite != null) Console.WriteLine("  " + path + ": [" + sprite.spriteName + "]" + turned);
+		}
+	}
+}

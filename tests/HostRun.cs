@@ -1,0 +1,37 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>Starts the host as a player would and gives back what it printed.</summary>
+static class HostRun
+{
+	static readonly string HostDll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+
+	public static string NewData() { return Directory.CreateTempSubdirectory("rbr").FullName; }
+
+	public static string Run(string arguments, params string[] commands)
+	{
+		var start = new ProcessStartInfo("dotnet", "\"" + HostDll + "\" " + arguments)
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			UseShellExecute = false,
+			WorkingDirectory = AppContext.BaseDirectory,
+		};
+		using (Process host = Process.Start(start))
+		{
+			foreach (string command in commands) host.StandardInput.WriteLine(command);
+			host.StandardInput.Close();
+			string output = host.StandardOutput.ReadToEnd();
+			host.WaitForExit();
+			return output;
+		}
+	}
+
+	/// <summary>What the last look printed.</summary>
+	public static string LastLook(string output)
+	{
+		int at = output.LastIndexOf("\nscene ", StringComparison.Ordinal);
+		return at < 0 ? output : output.Substring(at + 1);
+	}
+}

@@ -3,6 +3,8 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -61,7 +63,7 @@ public static class Program
 				if ((target = Target(arg)) != null) target.SendMessage("OnPress", words[0] == "press", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "send":
-				if ((target = Target(arg)) != null && words.Length > 2) target.SendMessage(words[2]);
+				if ((target = Target(arg)) != null && words.Length > 2) Send(target, words[2], words.Skip(3).ToArray());
 				break;
 			case "key":
 				foreach (string key in arg.Split('+')) Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
@@ -96,6 +98,20 @@ public static class Program
 		return true;
 	}
 
+	// A method wired to a button, with the arguments the wiring gives it.
+	static void Send(GameObject target, string method, string[] args)
+	{
+		if (args.Length == 0) { target.SendMessage(method); return; }
+		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+		{
+			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (m == null || m.GetParameters().Length != args.Length) continue;
+			m.Invoke(script, m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
+			return;
+		}
+		Console.WriteLine("no method " + method + " on " + target.name);
+	}
+
 	// Each active object that shows a text or a sprite, with it.
 	static void Look()
 	{
@@ -106,8 +122,9 @@ public static class Program
 			if (r != null && !r.enabled) continue;
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
-			string path = go.name;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+			string path = go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name;
+			if (text != null && text.color.a <= 0) text = null;
+			if (sprite != null && sprite.color.a <= 0) sprite = null;
 			if (text != null) Console.WriteLine("  " + path + ": \"" + text.text.Replace("\n", "\\n") + "\"");
 			string turned = go.transform.eulerAngles.z == 0 ? "" : " turned " + Math.Round(go.transform.eulerAngles.z);
 			if (sprite != null) Console.WriteLine("  " + path + ": [" + sprite.spriteName + "]" + turned);

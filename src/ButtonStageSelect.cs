@@ -57,6 +57,7 @@ public class ButtonStageSelect : MonoBehaviour {
 			gameData.GetComponent<GameData>().level = level;
 			gameData.GetComponent<GameData>().stage = stage;
 			gameData.GetComponent<GameData>().isEndless = false;
+			gameData.GetComponent<GameData>().isMiniGame = false;
 			
 			// Some stages play a cutscene first, chosen by cutsceneNum. Chapter 1's first stage
 			// goes to the loading scene and skips the loadout.

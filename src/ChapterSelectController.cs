@@ -50,10 +50,10 @@ public class ChapterSelectController : MonoBehaviour {
 		
 		DiamondNightmare.SetActive(false);
 				
-		// The chapter must be 1 to 4 at this point, because buttonPos is indexed with
-		// chapterSelected-1 below.
-		chapterHighlighted = gameData.GetComponent<GameData>().chapter;
-		chapterSelected = gameData.GetComponent<GameData>().chapter;
+		// A fresh save has chapter 0: the strip and the stage list then show chapter 1, because
+		// buttonPos is indexed with chapterSelected-1 below.
+		chapterHighlighted = Mathf.Max(gameData.GetComponent<GameData>().chapter, 1);
+		chapterSelected = chapterHighlighted;
 		gameData.GetComponent<GameData>().isEndless = false;
 		
 		onLevelSelect = false;
@@ -83,6 +83,7 @@ public class ChapterSelectController : MonoBehaviour {
 		for(int i=0; i < starsAmts.Length; i++)
 		{
 			DisplayStars(i);
+			DisplayDiamonds(i);
 		}
 		
 		DisplayChapterStar(chapterSelected);
@@ -91,8 +92,8 @@ public class ChapterSelectController : MonoBehaviour {
 		Messenger.Broadcast<int>("CheckUnlockedChapters", gameData.GetComponent<GameData>().progression);
 		
 		// Restores the saved mode. Each On* call broadcasts CheckUnlockedLevels, so stage buttons
-		// refresh.
-		if(chapterSelected != 0)
+		// refresh. A fresh save (chapter 0) shows neither mode button.
+		if(gameData.GetComponent<GameData>().chapter != 0)
 		{
 			if(gameData.GetComponent<GameData>().isNightmareMode)
 			{
@@ -354,7 +355,14 @@ public class ChapterSelectController : MonoBehaviour {
 				return;
 			}	
 		}
-		// Stage buttons refresh before the panel slides in.
+		// The panel opens on the highlighted chapter; its totals and stage buttons refresh before
+		// it slides in.
+		if(chapterSelected != chapterHighlighted)
+		{
+			chapterSelected = chapterHighlighted;
+			DisplayChapterStar(chapterSelected);
+			DisplayChapterDiamond(chapterSelected);
+		}
 		Messenger.Broadcast<int,int>("CheckUnlockedLevels", chapterSelected, gameData.GetComponent<GameData>().progression);
 		
 		chapterButtonsBase.GetComponent<TweenPosition>().from = chapterButtonsBase.transform.localPosition;

@@ -30,10 +30,66 @@ public class UICheckbox : MonoBehaviour
 	}
 }
 
+/// <summary>A tap sends functionName to the target (or this object), with this object as the argument.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick() { (target ?? gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
+}
+
 public class Localization
 {
 	public static Localization instance = new Localization();
 
 	/// <summary>The key itself: no language table is loaded.</summary>
 	public string Get(string key) { return key; }
+}
+
+/// <summary>Moves its value from the start to the end over duration seconds, then stops.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+	public float duration = 1f;
+	float factor;
+
+	public static T Begin<T>(GameObject go, float duration) where T : UITweener
+	{
+		T tweener = go.GetComponent<T>() ?? go.AddComponent<T>();
+		tweener.duration = duration;
+		tweener.ResetToBeginning();
+		tweener.enabled = true;
+		return tweener;
+	}
+
+	public void ResetToBeginning() { factor = 0; }
+
+	public void PlayForward() { enabled = true; }
+
+	public void Play() { PlayForward(); }
+
+	void Update()
+	{
+		factor = duration > 0 ? Mathf.Min(1, factor + Time.deltaTime / duration) : 1;
+		OnUpdate(factor, factor >= 1);
+		if (factor >= 1) enabled = false;
+	}
+
+	protected abstract void OnUpdate(float factor, bool isFinished);
+}
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = Vector3.Lerp(from, to, factor); }
+}
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }

@@ -9,6 +9,24 @@ static class HostRun
 
 	public static string NewData() { return Directory.CreateTempSubdirectory("rbr").FullName; }
 
+	/// <summary>A data folder holding a save as an earlier run left it, in the save file's format.</summary>
+	public static string Saved(string json)
+	{
+		string data = NewData();
+		File.WriteAllText(Path.Combine(data, "save.es2"), json);
+		return data;
+	}
+
+	public static string SaveFile(string data) { return File.ReadAllText(Path.Combine(data, "save.es2")); }
+
+	/// <summary>A saved array for stages 1 to 60 (slot 0 unused), as JSON.</summary>
+	public static string Slots(Func<int, int> value)
+	{
+		var slots = new int[61];
+		for (int i = 1; i <= 60; i++) slots[i] = value(i);
+		return "[" + string.Join(",", slots) + "]";
+	}
+
 	public static string Run(string arguments, params string[] commands)
 	{
 		var start = new ProcessStartInfo("dotnet", "\"" + HostDll + "\" " + arguments)

@@ -36,6 +36,14 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 
+		/// <summary>Makes the object a prefab: outside every scene, never started, only copied by Instantiate.</summary>
+		public static void Prefab(GameObject go)
+		{
+			go.asset = true;
+			objects.Remove(go);
+			foreach (Transform child in go.transform.Children()) Prefab(child.gameObject);
+		}
+
 		internal static List<GameObject> Live()
 		{
 			var live = new List<GameObject>();

@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
+		internal bool asset;
 		bool selfActive = true;
 
 		public string tag = "Untagged";
@@ -59,7 +60,7 @@ namespace UnityEngine
 		// Awake and OnEnable for this object and its children, parents first, as Unity does.
 		internal void Activate()
 		{
-			if (Engine.loading > 0 || !activeInHierarchy) return;
+			if (Engine.loading > 0 || asset || !activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 			{
 				var b = c as MonoBehaviour;
@@ -89,7 +90,7 @@ namespace UnityEngine
 		{
 			Component c = AddComponentQuiet(type);
 			var b = c as MonoBehaviour;
-			if (b != null && Engine.loading == 0 && activeInHierarchy) b.Wake();
+			if (b != null && Engine.loading == 0 && !asset && activeInHierarchy) b.Wake();
 			return c;
 		}
 

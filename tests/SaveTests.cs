@@ -16,4 +16,18 @@ public class SaveTests
 		Assert.Contains("SensitivityLabel: \"2\"", fresh);
 		Assert.Contains("ButtonOptionsCamera: [button_static]", fresh);
 	}
+
+	[Fact]
+	public void What_is_loaded_at_start_is_what_the_game_saves_again()
+	{
+		string data = HostRun.Saved("{\"goldOwned\":500,\"cashOwned\":7,\"weaponLevels\":[1,2,0,0],\"equippedWeapon\":2,\"chapter\":1,\"progression\":2,\"stage\":3}");
+		HostRun.Run("RBRChapterSelect --data " + data, "tap ButtonNightmareMode", "quit");
+		string save = HostRun.SaveFile(data);
+		Assert.Contains("\"goldOwned\":500,", save);
+		Assert.Contains("\"cashOwned\":8,", save);
+		Assert.Contains("\"weaponLevels\":[1,2,0,0],", save);
+		Assert.Contains("\"equippedWeapon\":2,", save);
+		Assert.Contains("\"stage\":3,", save);
+		Assert.Contains("\"progression\":2,", save);
+	}
 }

@@ -43,10 +43,4 @@ public static class AudioController
 		categoryVolumes[name] = volume;
 		Debug.Log("Audio: " + name + " volume " + volume);
 	}
-
-	public static float GetCategoryVolume(string name)
-	{
-		float volume;
-		return categoryVolumes.TryGetValue(name, out volume) ? volume : 1f;
-	}
 }

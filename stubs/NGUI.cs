@@ -64,10 +64,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning() { factor = 0; }
 
-	public void PlayForward() { enabled = true; }
-
-	public void Play() { PlayForward(); }
-
 	void Update()
 	{
 		factor = duration > 0 ? Mathf.Min(1, factor + Time.deltaTime / duration) : 1;
@@ -84,12 +80,4 @@ public class TweenPosition : UITweener
 	public Vector3 to;
 
 	protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = Vector3.Lerp(from, to, factor); }
-}
-
-public class TweenScale : UITweener
-{
-	public Vector3 from = Vector3.one;
-	public Vector3 to = Vector3.one;
-
-	protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }

@@ -40,7 +40,7 @@ public class ChapterSelectTests
 		string data = HostRun.Saved("{\"chapter\":1,\"progression\":20,\"starsCollected\":" + HostRun.Slots(i => i <= 16 ? 1 : 0) + "}");
 		string output = ChapterSelect(data, "tap ButtonLevelSelectBack", "send ChapterSelectController MoveChapterButton 1",
 			"send ChapterSelectController MoveBase 0 800 0.5", "look", "tap ButtonStageSelect1", "look");
-		string panel = output.Substring(0, output.LastIndexOf("\nscene "));
+		string panel = HostRun.Looks(output)[0];
 		Assert.Contains("StarsNormal/StarsAmtLevel: \"1/45\"", panel);
 		Assert.Contains("ButtonStageSelect1/Star1", panel);
 		Assert.Contains("ButtonStageSelect7/Padlock", panel);
@@ -63,7 +63,7 @@ public class ChapterSelectTests
 		string stars = HostRun.Slots(i => i == 3 ? 2 : i <= 4 ? 3 : 0), diamonds = HostRun.Slots(i => i == 4 ? 1 : 0);
 		string data = HostRun.Saved("{\"chapter\":1,\"progression\":3,\"starsCollected\":" + stars + ",\"diamondsCollected\":" + diamonds + "}");
 		string output = ChapterSelect(data, "tap ButtonNightmareMode", "look", "tap ButtonNormalMode", "look");
-		string nightmare = output.Substring(0, output.LastIndexOf("\nscene "));
+		string nightmare = HostRun.Looks(output)[0];
 		Assert.Contains("ChapterButtonsBase/NightmareModeTitle", nightmare);
 		Assert.Contains("ButtonStageSelect2/Label", nightmare);
 		Assert.Contains("ButtonStageSelect3/Padlock: [icon_lock]", nightmare);
@@ -96,8 +96,7 @@ public class ChapterSelectTests
 	{
 		string data = HostRun.Saved("{\"chapter\":1,\"progression\":2}");
 		string output = ChapterSelect(data, "tap ButtonNightmareMode", "tap ButtonLevelSelectBack", "look", "tap ButtonLevelSelectBack", "look");
-		string strip = output.Substring(0, output.LastIndexOf("\nscene "));
-		strip = strip.Substring(strip.LastIndexOf("\nscene "));
+		string strip = HostRun.Looks(output)[0];
 		Assert.DoesNotContain("ButtonNightmareMode", strip);
 		Assert.DoesNotContain("ButtonNormalMode", strip);
 		Assert.Contains("ChapterButtonsBase/LevelSelectTitle", strip);

@@ -7,8 +7,8 @@ public class CutsceneTests
 	{
 		string data = HostRun.Saved("{\"chapter\":2,\"progression\":15}");
 		string output = HostRun.Run("RBRChapterSelect --data " + data, "tap ButtonStageSelect1", "look", "hold Fire1 0.03", "wait 0.2", "look", "hold Fire1 0.03", "look");
-		string[] looks = output.Split("\nscene ");
-		string first = looks[looks.Length - 3], page = looks[looks.Length - 2];
+		string[] looks = HostRun.Looks(output);
+		string first = looks[0], page = looks[1];
 		Assert.Contains("[cutscene2_1]", first);
 		Assert.DoesNotContain("[cutscene2_2]", first);
 		Assert.DoesNotContain("TouchToSkip", first);

@@ -46,10 +46,19 @@ static class HostRun
 		}
 	}
 
+	/// <summary>What each look printed, in order, each from its "scene" line on.</summary>
+	public static string[] Looks(string output)
+	{
+		string[] parts = ("\n" + output).Split("\nscene ");
+		string[] looks = new string[parts.Length - 1];
+		for (int i = 1; i < parts.Length; i++) looks[i - 1] = "scene " + parts[i];
+		return looks;
+	}
+
 	/// <summary>What the last look printed.</summary>
 	public static string LastLook(string output)
 	{
-		int at = output.LastIndexOf("\nscene ", StringComparison.Ordinal);
-		return at < 0 ? output : output.Substring(at + 1);
+		string[] looks = Looks(output);
+		return looks[looks.Length - 1];
 	}
 }

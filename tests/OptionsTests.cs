@@ -53,7 +53,7 @@ public class OptionsTests
 	public void Only_the_chosen_control_option_shows_its_check_mark()
 	{
 		string output = Options(HostRun.NewData(), "look", "tap ChangeControlTutorial1", "look");
-		string first = output.Substring(0, output.LastIndexOf("\nscene "));
+		string first = HostRun.Looks(output)[0];
 		Assert.Contains("ChangeControl0/Checked: [checklist]", first);
 		Assert.DoesNotContain("ChangeControl1/Checked", first);
 		Assert.DoesNotContain("ChangeControl1/ChangeControlLabel1", first);

@@ -1,17 +1,10 @@
-// Stand-in for the Unity engine's built-in components: renderers, colliders, camera, audio source.
-// Nothing is drawn or heard; what the scripts set is kept.
+// Stand-in for the Unity engine's built-in components: renderer, colliders, camera. Nothing is
+// drawn; what the scripts set is kept.
 namespace UnityEngine
 {
-	public class Material : Object
-	{
-		public Color color = Color.white;
-	}
-
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -19,7 +12,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
@@ -43,27 +35,5 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
-
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = GameObject.FindGameObjectWithTag("MainCamera");
-				return go == null ? null : go.GetComponent<Camera>();
-			}
-		}
-	}
-
-	public class AudioClip : Object { }
-
-	public class AudioSource : Behaviour
-	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 }

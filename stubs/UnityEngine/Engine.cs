@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
-		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly HashSet<long> touching = new HashSet<long>();
 		static float fixedTime;
 		static string pendingScene;
@@ -63,7 +63,6 @@ namespace UnityEngine
 			}
 			Application.loadedLevelName = name;
 			Application.loadedLevel = Array.IndexOf(BuildOrder, name);
-			Application.levelLoadTime = Time.time;
 			var before = new HashSet<GameObject>(objects);
 			loading++;
 			try { SceneBuilder(name); }
@@ -78,7 +77,6 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			Time.unscaledDeltaTime = FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
@@ -100,10 +98,8 @@ namespace UnityEngine
 			Each(b => b.Call("LateUpdate"));
 			Input.EndFrame();
 			Resume(c => c.waitingFor is WaitForEndOfFrame);
-			foreach (var pair in destroyQueue.ToArray())
-			{
-				if (pair.Value <= Time.time) { destroyQueue.Remove(pair); DestroyNow(pair.Key); }
-			}
+			foreach (Object obj in destroyQueue.ToArray()) DestroyNow(obj);
+			destroyQueue.Clear();
 			if (pendingScene != null)
 			{
 				string scene = pendingScene;
@@ -137,7 +133,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void QueueDestroy(Object obj, float time) { destroyQueue.Add(new KeyValuePair<Object, float>(obj, time)); }
+		internal static void QueueDestroy(Object obj) { destroyQueue.Add(obj); }
 
 		internal static void DestroyNow(Object obj)
 		{

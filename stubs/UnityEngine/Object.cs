@@ -120,17 +120,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (!IsNull(obj)) Engine.QueueDestroy(obj, Time.time);
-		}
-
-		public static void Destroy(Object obj, float delay)
-		{
-			if (!IsNull(obj)) Engine.QueueDestroy(obj, Time.time + delay);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsNull(obj)) Engine.DestroyNow(obj);
+			if (!IsNull(obj)) Engine.QueueDestroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)

@@ -10,14 +10,12 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount;
-		public static float timeSinceLevelLoad { get { return time - Application.levelLoadTime; } }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, LeftControl, RightControl, Minus, Equals, Plus, Mouse0, Mouse1 }
+	public enum KeyCode { None, Escape, LeftControl, RightControl, Minus, Equals, Plus }
 
 	public static class Input
 	{
@@ -27,7 +25,6 @@ namespace UnityEngine
 		static readonly HashSet<string> buttonsDown = new HashSet<string>();
 
 		public static Vector3 acceleration;
-		public static Vector3 mousePosition;
 
 		/// <summary>Host: the key is down in the coming frame.</summary>
 		public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
@@ -42,23 +39,13 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key) || buttons.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key) || buttonsDown.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return buttons.Contains(name); }
-		public static bool GetButtonDown(string name) { return buttonsDown.Contains(name); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static float GetAxis(string name) { return name == "Horizontal" ? Mathf.Clamp(acceleration.x, -1, 1) : 0; }
 	}
-
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer }
 
 	public static class Application
 	{
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
-		internal static float levelLoadTime;
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static int targetFrameRate = 30;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		/// <summary>Set by the host from its --data argument.</summary>
 		public static string persistentDataPath = "save";
@@ -66,27 +53,18 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 
 		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.BuildOrder[index]); }
-
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 
 	public static class Screen
 	{
 		public static int width = 640;
 		public static int height = 960;
-		public static int sleepTimeout;
 
 		public static void SetResolution(int w, int h, bool fullscreen, int preferredRefreshRate)
 		{
 			width = w;
 			height = h;
 		}
-	}
-
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public class TextAsset : Object
@@ -120,7 +98,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
@@ -156,6 +133,4 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

@@ -12,6 +12,19 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		Start(args);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (!Run(line.Trim())) break;
+		}
+		Engine.Quit();
+		return 0;
+	}
+
+	/// <summary>Opens the first scene: [SCENE] [--data DIR].</summary>
+	public static void Start(string[] args)
+	{
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		string scene = "RBRSplashScreen";
 		Application.persistentDataPath = "save";
@@ -25,13 +38,6 @@ public static class Program
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.LoadScene(scene);
 		Engine.Frame();
-		string line;
-		while ((line = Console.ReadLine()) != null)
-		{
-			if (!Run(line.Trim())) break;
-		}
-		Engine.Quit();
-		return 0;
 	}
 
 	static GameObject Target(string name)

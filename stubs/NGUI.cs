@@ -1,4 +1,4 @@
-// Stand-in for NGUI: the checkbox and localization that the scripts call.
+// Stand-in for NGUI: the checkbox, button message, tweens and localization that the scripts call.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -64,6 +64,11 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning() { factor = 0; }
 
+	/// <summary>Plays on from where the tween stands to its end.</summary>
+	public void PlayForward() { enabled = true; }
+
+	public void Play() { PlayForward(); }
+
 	void Update()
 	{
 		factor = duration > 0 ? Mathf.Min(1, factor + Time.deltaTime / duration) : 1;
@@ -80,4 +85,12 @@ public class TweenPosition : UITweener
 	public Vector3 to;
 
 	protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = Vector3.Lerp(from, to, factor); }
+}
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }

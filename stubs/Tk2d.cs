@@ -47,6 +47,25 @@ public class tk2dBaseSprite : MonoBehaviour
 
 public class tk2dSprite : tk2dBaseSprite { }
 
+/// <summary>The tk2d 1.x animated sprite: remembers the frame it was asked to play from.</summary>
+public class tk2dAnimatedSprite : tk2dSprite
+{
+	public int playingFrame = -1;
+
+	public void PlayFromFrame(int frame) { playingFrame = frame; }
+}
+
+/// <summary>Plays a named clip: remembers which one and whether it plays.</summary>
+public class tk2dSpriteAnimator : MonoBehaviour
+{
+	public string clipName = "";
+	public bool Playing;
+
+	public void Play() { Playing = true; }
+
+	public void Play(string name) { clipName = name; Playing = true; }
+}
+
 public class tk2dTextMesh : MonoBehaviour
 {
 	public string text = "";

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 /// <summary>Starts the host as a player would and gives back what it printed.</summary>
 static class HostRun
@@ -60,5 +61,67 @@ static class HostRun
 	{
 		string[] looks = Looks(output);
 		return looks[looks.Length - 1];
+	}
+}
+
+/// <summary>
+/// The host started inside the test, for a test that must make a call of its own between the
+/// player's commands (a store that completes a purchase, the engine's part of a click). Each one
+/// loads the game into a context of its own, so that it starts as fresh as a new process.
+/// </summary>
+[Collection("Live host")]
+public abstract class LiveHostTest { }
+
+[CollectionDefinition("Live host", DisableParallelization = true)]
+public class LiveHostCollection { }
+
+sealed class LiveHost : IDisposable
+{
+	sealed class Context : System.Runtime.Loader.AssemblyLoadContext
+	{
+		public Context() : base(true) { }
+
+		protected override System.Reflection.Assembly Load(System.Reflection.AssemblyName name)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+			return name.Name == "Host" || name.Name == "Assembly-CSharp" || name.Name == "Stubs" ? LoadFromAssemblyPath(path) : null;
+		}
+	}
+
+	readonly Context context = new Context();
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	public LiveHost(string arguments)
+	{
+		Console.SetOut(output);
+		Call("Program", "Start", (object)arguments.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	/// <summary>What the host printed so far.</summary>
+	public string Output { get { return output.ToString(); } }
+
+	public void Run(params string[] commands)
+	{
+		foreach (string command in commands) Call("Program", "Run", command);
+	}
+
+	/// <summary>A static method of the game, the host or a stand-in, by type and name.</summary>
+	public object Call(string typeName, string method, params object[] args)
+	{
+		context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+		foreach (System.Reflection.Assembly assembly in context.Assemblies)
+		{
+			Type type = assembly.GetType(typeName);
+			if (type != null) return type.GetMethod(method, Array.ConvertAll(args, a => a.GetType())).Invoke(null, args);
+		}
+		throw new ArgumentException("no type " + typeName);
+	}
+
+	public void Dispose()
+	{
+		Call("UnityEngine.Engine", "Quit");
+		Console.SetOut(console);
+		context.Unload();
 	}
 }

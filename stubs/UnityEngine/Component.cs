@@ -28,6 +28,17 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 
 		public Renderer renderer { get { return owner.renderer; } }
+		public Collider collider { get { return owner.GetComponent<Collider>(); } }
+
+		public T GetComponentInParent<T>() where T : class
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T found = t.gameObject.activeInHierarchy ? t.GetComponent<T>() : null;
+				if (found != null) return found;
+			}
+			return null;
+		}
 	}
 
 	public class Behaviour : Component

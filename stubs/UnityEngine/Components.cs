@@ -1,10 +1,16 @@
-// Stand-in for the Unity engine's built-in components: renderer, colliders, camera. Nothing is
-// drawn; what the scripts set is kept.
+// Stand-in for the Unity engine's built-in components: renderer, colliders, camera, audio source.
+// Nothing is drawn or heard; what the scripts set is kept.
 namespace UnityEngine
 {
+	public class Material : Object
+	{
+		public Color color = Color.white;
+	}
+
 	public class Renderer : Component
 	{
 		public bool enabled = true;
+		public Material material = new Material();
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -35,5 +41,14 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+
+		public void Play() { Debug.Log("Audio: play clip " + (clip == null ? "none" : clip.name)); }
 	}
 }

@@ -21,6 +21,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		static readonly List<Object> destroyQueue = new List<Object>();
+		static readonly Dictionary<Object, float> delayedDestroys = new Dictionary<Object, float>();
 		static readonly HashSet<long> touching = new HashSet<long>();
 		static float fixedTime;
 		static string pendingScene;
@@ -98,6 +99,10 @@ namespace UnityEngine
 			Each(b => b.Call("LateUpdate"));
 			Input.EndFrame();
 			Resume(c => c.waitingFor is WaitForEndOfFrame);
+			foreach (var pair in new List<KeyValuePair<Object, float>>(delayedDestroys))
+			{
+				if (pair.Value <= Time.time) { delayedDestroys.Remove(pair.Key); destroyQueue.Add(pair.Key); }
+			}
 			foreach (Object obj in destroyQueue.ToArray()) DestroyNow(obj);
 			destroyQueue.Clear();
 			if (pendingScene != null)
@@ -134,6 +139,8 @@ namespace UnityEngine
 		}
 
 		internal static void QueueDestroy(Object obj) { destroyQueue.Add(obj); }
+
+		internal static void QueueDestroy(Object obj, float delay) { delayedDestroys[obj] = Time.time + delay; }
 
 		internal static void DestroyNow(Object obj)
 		{

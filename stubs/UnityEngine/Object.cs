@@ -123,6 +123,12 @@ namespace UnityEngine
 			if (!IsNull(obj)) Engine.QueueDestroy(obj);
 		}
 
+		/// <summary>Destroys the object once t seconds of game time have passed.</summary>
+		public static void Destroy(Object obj, float t)
+		{
+			if (!IsNull(obj)) Engine.QueueDestroy(obj, t);
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is GameObject ? (GameObject)target : ((Component)target).gameObject;

@@ -25,6 +25,8 @@ namespace UnityEngine
 		static readonly HashSet<string> buttonsDown = new HashSet<string>();
 
 		public static Vector3 acceleration;
+		/// <summary>Where the screen is touched, in pixels; set by the host.</summary>
+		public static Vector3 mousePosition;
 
 		/// <summary>Host: the key is down in the coming frame.</summary>
 		public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
@@ -39,6 +41,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key) || buttons.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key) || buttonsDown.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return buttons.Contains(name); }
+		/// <summary>Mouse button 0, 1 or 2 went down this frame: the host holds "Mouse0" and so on.</summary>
+		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains("Mouse" + button); }
+		/// <summary>No keyboard or joystick axis on the device.</summary>
+		public static float GetAxis(string axisName) { return 0; }
 	}
 
 	public static class Application
@@ -46,6 +52,8 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
 		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static int targetFrameRate = -1;
 
 		/// <summary>Set by the host from its --data argument.</summary>
 		public static string persistentDataPath = "save";
@@ -55,10 +63,17 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.RequestLoad(Engine.BuildOrder[index]); }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+
 	public static class Screen
 	{
 		public static int width = 640;
 		public static int height = 960;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
 
 		public static void SetResolution(int w, int h, bool fullscreen, int preferredRefreshRate)
 		{
@@ -99,6 +114,7 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
 
@@ -126,6 +142,9 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }

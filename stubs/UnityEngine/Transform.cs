@@ -55,6 +55,8 @@ namespace UnityEngine
 			if (value != null) value.children.Add(this);
 		}
 
+		public int childCount { get { return children.Count; } }
+
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }

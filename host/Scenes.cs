@@ -21,6 +21,7 @@ public static partial class Scenes
 		{ "RBRMainMenu", MainMenu },
 		{ "RBRChapterSelect", ChapterSelect },
 		{ "RBRCutscene", Cutscene },
+		{ "RBRPremiumShop", PremiumShop },
 	};
 
 	public static void Build(string name)
@@ -85,6 +86,8 @@ public static partial class Scenes
 		go.AddComponent<GameData>();
 		go.AddComponent<PlayerInventory>();
 		go.AddComponent<SocialPlatformController>();
+		go.AddComponent<NameData>();
+		go.AddComponent<UnibillController>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 

@@ -44,6 +44,12 @@ public static class Program
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) Console.WriteLine("no active object " + name);
+		// NGUI hits colliders: a button whose collider is turned off takes no tap.
+		else if (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled)
+		{
+			Console.WriteLine(name + " takes no tap");
+			return null;
+		}
 		return go;
 	}
 

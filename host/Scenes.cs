@@ -21,6 +21,8 @@ public static partial class Scenes
 		{ "RBRMainMenu", MainMenu },
 		{ "RBRChapterSelect", ChapterSelect },
 		{ "RBRCutscene", Cutscene },
+		{ "RBRDiary", Diary },
+		{ "RBRDailyBonus", DailyBonus },
 	};
 
 	public static void Build(string name)
@@ -85,6 +87,7 @@ public static partial class Scenes
 		go.AddComponent<GameData>();
 		go.AddComponent<PlayerInventory>();
 		go.AddComponent<SocialPlatformController>();
+		go.AddComponent<DiaryData>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 

@@ -83,10 +83,11 @@ public class DailyBonusController : MonoBehaviour {
 	void CheckDifferenceDays() {
 		GameData gameData = GameObject.FindGameObjectWithTag("Game Data").GetComponent<GameData>();
 		
-		// Only computed when the stored month equals the current one. Otherwise dayDifference
-		// keeps whatever value it already held.
 		if(gameData.lastCheckedMonth == todayMonth) {
 			dayDifference = todayDay - gameData.lastCheckedDay;
+		} else {
+			// A visit in another month, of this year or the next, is at least a day later.
+			dayDifference = 1;
 		}
 	}
 	

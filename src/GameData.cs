@@ -37,11 +37,7 @@ public class GameData : SaveController {
 	public float endlessRecord2;
 	public float endlessRecord3;
 	
-	// Records and rewards
-	public int zombiesKilled;
-	public int powerUpCollected;
-	public int failCounter;
-	public int bossKilledCounter;
+	// Rewards
 	public int nightmareStageCompleteCounter;
 	public bool[] chapterCashGiven = new bool[4];
 	public bool[] socialBonusUsed = new bool[2];
@@ -49,13 +45,6 @@ public class GameData : SaveController {
 	public bool isAlreadyRateUs;
 	public int finishedLevelCounter;
 	public bool isAlreadyLogoutGPG;
-	
-	// Daily bonus
-	public int lastCheckedDay;
-	public int lastCheckedMonth;
-	public int dailyBonusCounter;
-	public bool[] isBonusAvailable = new bool[7];
-	public bool[] isBonusClaimed = new bool[7];
 	
 	void Awake() {
 		Instance = this;

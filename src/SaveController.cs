@@ -21,6 +21,17 @@ public class SaveController : MonoBehaviour {
 	public bool isFinishedChapter3;
 	public bool isFinishedChapter4;
 	
+	public int zombiesKilled;
+	public int powerUpCollected;
+	public int failCounter;
+	public int bossKilledCounter;
+	
+	public int lastCheckedDay;
+	public int lastCheckedMonth;
+	public int dailyBonusCounter;
+	public bool[] isBonusAvailable = new bool[7];
+	public bool[] isBonusClaimed = new bool[7];
+	
 	public float sensitivity = 2.0f;
 	public int controlType;
 	public int cameraType;
@@ -69,6 +80,15 @@ public class SaveController : MonoBehaviour {
 			ES2.Save(DiamondSystem, "diamondsCollected");
 			ES2.Save(adsTriggerCounter, "adsTriggerCounter");
 			ES2.Save(new bool[] {isFinishedChapter1, isFinishedChapter2, isFinishedChapter3, isFinishedChapter4}, "finishedChapters");
+			ES2.Save(zombiesKilled, "zombiesKilled");
+			ES2.Save(powerUpCollected, "powerUpCollected");
+			ES2.Save(failCounter, "failCounter");
+			ES2.Save(bossKilledCounter, "bossKilledCounter");
+			ES2.Save(lastCheckedDay, "lastCheckedDay");
+			ES2.Save(lastCheckedMonth, "lastCheckedMonth");
+			ES2.Save(dailyBonusCounter, "dailyBonusCounter");
+			ES2.Save(isBonusAvailable, "bonusAvailable");
+			ES2.Save(isBonusClaimed, "bonusClaimed");
 		} catch(ES2InvalidDataException e) {
 			Debug.LogError(e.Message);
 		}
@@ -140,6 +160,33 @@ public class SaveController : MonoBehaviour {
 				isFinishedChapter2 = finished[1];
 				isFinishedChapter3 = finished[2];
 				isFinishedChapter4 = finished[3];
+			}
+			if (ES2.Exists("zombiesKilled")) {
+				zombiesKilled = ES2.Load<int>("zombiesKilled");
+			}
+			if (ES2.Exists("powerUpCollected")) {
+				powerUpCollected = ES2.Load<int>("powerUpCollected");
+			}
+			if (ES2.Exists("failCounter")) {
+				failCounter = ES2.Load<int>("failCounter");
+			}
+			if (ES2.Exists("bossKilledCounter")) {
+				bossKilledCounter = ES2.Load<int>("bossKilledCounter");
+			}
+			if (ES2.Exists("lastCheckedDay")) {
+				lastCheckedDay = ES2.Load<int>("lastCheckedDay");
+			}
+			if (ES2.Exists("lastCheckedMonth")) {
+				lastCheckedMonth = ES2.Load<int>("lastCheckedMonth");
+			}
+			if (ES2.Exists("dailyBonusCounter")) {
+				dailyBonusCounter = ES2.Load<int>("dailyBonusCounter");
+			}
+			if (ES2.Exists("bonusAvailable")) {
+				isBonusAvailable = ES2.LoadArray<bool>("bonusAvailable");
+			}
+			if (ES2.Exists("bonusClaimed")) {
+				isBonusClaimed = ES2.LoadArray<bool>("bonusClaimed");
 			}
 			if (ES2.Exists("sensitivity")) {
 				sensitivity = ES2.Load<float>("sensitivity");

@@ -22,6 +22,8 @@ public static partial class Scenes
 		{ "RBRChapterSelect", ChapterSelect },
 		{ "RBRCutscene", Cutscene },
 		{ "RBRPremiumShop", PremiumShop },
+		{ "RBRDiary", Diary },
+		{ "RBRDailyBonus", DailyBonus },
 	};
 
 	public static void Build(string name)
@@ -88,6 +90,7 @@ public static partial class Scenes
 		go.AddComponent<SocialPlatformController>();
 		go.AddComponent<NameData>();
 		go.AddComponent<UnibillController>();
+		go.AddComponent<DiaryData>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 

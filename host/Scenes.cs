@@ -24,6 +24,8 @@ public static partial class Scenes
 		{ "RBRPremiumShop", PremiumShop },
 		{ "RBRDiary", Diary },
 		{ "RBRDailyBonus", DailyBonus },
+		{ "RBRLoadout", Shop },
+		{ "RBRShop", Shop },
 	};
 
 	public static void Build(string name)
@@ -91,6 +93,9 @@ public static partial class Scenes
 		go.AddComponent<NameData>();
 		go.AddComponent<UnibillController>();
 		go.AddComponent<DiaryData>();
+		go.AddComponent<WeaponData>();
+		go.AddComponent<UnlockData>();
+		go.AddComponent<ShopUnlockNowController>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 

@@ -10,6 +10,13 @@ public static partial class Scenes
 	static readonly int[] shopItemTab = { 0, 0, 0, 0, 1, 1, 1, 1, 2, 2, 2, 1, 1, 2, 1, 1, 3, 3, 3 };
 	static readonly int[] shopItemSlots = { 4, 3, 1, 4 };
 
+	// The loadout is the shop before a stage, with the button that starts it.
+	static void Loadout()
+	{
+		Shop();
+		LoadLevelButton("RBRLoading");
+	}
+
 	static void Shop()
 	{
 		GameObject scrollViewCamera = Obj("scrollViewCamera");
@@ -41,6 +48,7 @@ public static partial class Scenes
 		unlock.amount = Label("Amount", unlockNow).GetComponent<tk2dTextMesh>();
 		unlock.PromptShop = Sprite("PromptShop", warning.ViewShopWarning, "prompt_premium_shop");
 		unlock.PromptShop.SetActive(false);
+		unlock.PromptShop.AddComponent<LoadLevelOnClick>().levelName = "RBRPremiumShop";
 
 		ShopConfirmationController confirmation = Obj("ShopConfirmationController").AddComponent<ShopConfirmationController>();
 		confirmation.root = shop.gameObject;
@@ -54,6 +62,7 @@ public static partial class Scenes
 		confirmation.currency1 = Sprite("Currency1", dialog);
 		confirmation.currency2 = Sprite("Currency2", dialog);
 		confirmation.buttonPrem = Sprite("ButtonPrem", dialog, "button_premium");
+		confirmation.buttonPrem.AddComponent<LoadLevelOnClick>().levelName = "RBRPremiumShop";
 		confirmation.labelPremium = Label("LabelPremium", dialog);
 		ButtonShopConfirmationYes yes = Sprite("ButtonShopConfirmationYes", dialog, "button_yes").AddComponent<ButtonShopConfirmationYes>();
 		yes.PromptUpgrade = Sprite("PromptUpgrade", dialog, "prompt_upgrade");

@@ -24,7 +24,7 @@ public static partial class Scenes
 		{ "RBRPremiumShop", PremiumShop },
 		{ "RBRDiary", Diary },
 		{ "RBRDailyBonus", DailyBonus },
-		{ "RBRLoadout", Shop },
+		{ "RBRLoadout", Loadout },
 		{ "RBRShop", Shop },
 	};
 
@@ -78,6 +78,14 @@ public static partial class Scenes
 		message.functionName = functionName;
 	}
 
+	// A button wired to load a scene, named after the scene it opens.
+	static GameObject LoadLevelButton(string scene, GameObject parent = null)
+	{
+		GameObject go = Sprite("LoadLevelOnClick" + scene, parent, "button");
+		go.AddComponent<LoadLevelOnClick>().levelName = scene;
+		return go;
+	}
+
 	static Camera MainCamera()
 	{
 		return Obj("Main Camera", null, "MainCamera").AddComponent<Camera>();
@@ -110,11 +118,14 @@ public static partial class Scenes
 		Sprite("UILoadingSpinningCircleController", null, "loading_circle").AddComponent<UILoadingSpinningCircleController>();
 		Obj("EditorQualitySettings").AddComponent<EditorQualitySettings>();
 		Obj("SceneCleaner").AddComponent<SceneCleaner>();
+		LoadLevelButton("RBRMainMenu");
+		LoadLevelButton("RBRDailyBonus");
 	}
 
 	static void Options()
 	{
 		MainCamera();
+		LoadLevelButton("RBRCredits");
 		ButtonOptionsMusic music = Sprite("ButtonOptionsMusic").AddComponent<ButtonOptionsMusic>();
 		music.sprite = music.gameObject;
 		ButtonOptionsSound sound = Sprite("ButtonOptionsSound").AddComponent<ButtonOptionsSound>();
@@ -166,6 +177,7 @@ public static partial class Scenes
 		MainCamera();
 		ButtonEndlessSelectRHR endless = Obj("ButtonEndlessSelectRHR").AddComponent<ButtonEndlessSelectRHR>();
 		Sprite("ButtonEndlessSelectRHRSprite", endless.gameObject);
+		foreach (string scene in new[] { "RBRChapterSelect", "RBREndlessSelect", "RBRShop", "RBRPremiumShop", "RBRDiary", "RBROptions" }) LoadLevelButton(scene);
 	}
 
 	static void ChapterSelect()

@@ -14,7 +14,6 @@ public class GameData : SaveController {
 	public bool isEndless;
 	public bool isMiniGame;
 	public bool reverse;
-	public bool[,] weaponUnlock = new bool[4, 4];
 	public bool[] newItems = new bool[20];
 	public bool allowSecondaryCat;
 	public int boost;

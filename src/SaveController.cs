@@ -8,6 +8,7 @@ public class SaveController : MonoBehaviour {
 	public int[] upgradeLevels;
 	public int cosmeticHead;
 	public int weapon;
+	public bool[,] weaponUnlock = new bool[4, 4];
 	
 	public int chapter;
 	public int level;
@@ -64,6 +65,11 @@ public class SaveController : MonoBehaviour {
 			ES2.Save(upgradeLevels, "upgradeLevels");
 			ES2.Save(cosmeticHead, "equippedCosmeticHead");
 			ES2.Save(weapon, "equippedWeapon");
+			bool[] unlocks = new bool[16];
+			for (int i = 0; i < 16; i++) {
+				unlocks[i] = weaponUnlock[i / 4, i % 4];
+			}
+			ES2.Save(unlocks, "weaponUnlock");
 		} catch(ES2InvalidDataException e) {
 			Debug.LogError(e.Message);
 		}
@@ -132,6 +138,12 @@ public class SaveController : MonoBehaviour {
 			}
 			if (ES2.Exists("equippedWeapon")) {
 				weapon = ES2.Load<int>("equippedWeapon");
+			}
+			if (ES2.Exists("weaponUnlock")) {
+				bool[] unlocks = ES2.LoadArray<bool>("weaponUnlock");
+				for (int i = 0; i < 16; i++) {
+					weaponUnlock[i / 4, i % 4] = unlocks[i];
+				}
 			}
 			if (ES2.Exists("chapter")) {
 				chapter = ES2.Load<int>("chapter");

@@ -1,4 +1,5 @@
-// Stand-in for NGUI: the checkbox, button message, tweens and localization that the scripts call.
+// Stand-in for NGUI: the checkbox, button message, level loading button, tweens and localization
+// that the scripts call or the scenes are wired with.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -37,6 +38,14 @@ public class UIButtonMessage : MonoBehaviour
 	public string functionName;
 
 	void OnClick() { (target ?? gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
+}
+
+/// <summary>NGUI's example script: a tap loads the named level.</summary>
+public class LoadLevelOnClick : MonoBehaviour
+{
+	public string levelName;
+
+	void OnClick() { if (!string.IsNullOrEmpty(levelName)) Application.LoadLevel(levelName); }
 }
 
 public class Localization

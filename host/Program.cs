@@ -75,6 +75,7 @@ public static class Program
 				foreach (string key in arg.Split('+')) Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
 				break;
 			case "hold":
+				if (words.Length > 3) Input.mousePosition = new Vector3(float.Parse(words[3], CultureInfo.InvariantCulture), 0, 0);
 				Input.Hold(arg);
 				Frames(float.Parse(words[2], CultureInfo.InvariantCulture));
 				Input.Release(arg);

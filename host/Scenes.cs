@@ -21,6 +21,8 @@ public static partial class Scenes
 		{ "RBRMainMenu", MainMenu },
 		{ "RBRChapterSelect", ChapterSelect },
 		{ "RBRCutscene", Cutscene },
+		{ "RBRLoading", Loading },
+		{ "GlobalsDemo", GlobalsDemoScene },
 	};
 
 	public static void Build(string name)
@@ -85,6 +87,7 @@ public static partial class Scenes
 		go.AddComponent<GameData>();
 		go.AddComponent<PlayerInventory>();
 		go.AddComponent<SocialPlatformController>();
+		go.AddComponent<WeaponData>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 

@@ -478,7 +478,7 @@ public class PlayerController : MonoBehaviour, ITFSMClient
 			
 			currentObj.uninterruptible = true;
 			
-			currentObj.levelComplete = false;
+			currentObj.levelComplete = true;
 			
 			// Stop fire when succeeds.
 			currentObj.GetComponent<PlayerFire>().fireActive = false;

@@ -120,7 +120,8 @@ public class ChapterSelectTests
 		Assert.StartsWith("scene RBRLoading", HostRun.LastLook(ChapterSelect(data, "tap ButtonStageSelect1", "look")));
 		Assert.Contains("CutscenePanel(Clone)", HostRun.LastLook(ChapterSelect(data, "tap ButtonStageSelect2", "wait 6.5", "look")));
 		Assert.StartsWith("scene RBRLoadout", HostRun.LastLook(ChapterSelect(data, "tap ButtonStageSelect3", "look")));
-		Assert.Contains("\"adsTriggerCounter\":3", HostRun.SaveFile(data));
+		// Three taps, and the stage that the first one started.
+		Assert.Contains("\"adsTriggerCounter\":4", HostRun.SaveFile(data));
 	}
 
 	[Fact]

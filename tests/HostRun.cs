@@ -109,13 +109,25 @@ sealed class LiveHost : IDisposable
 	/// <summary>A static method of the game, the host or a stand-in, by type and name.</summary>
 	public object Call(string typeName, string method, params object[] args)
 	{
+		return Type(typeName).GetMethod(method, Array.ConvertAll(args, a => a.GetType())).Invoke(null, args);
+	}
+
+	/// <summary>A type of the game, the host or a stand-in, by name.</summary>
+	public Type Type(string typeName)
+	{
 		context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
 		foreach (System.Reflection.Assembly assembly in context.Assemblies)
 		{
 			Type type = assembly.GetType(typeName);
-			if (type != null) return type.GetMethod(method, Array.ConvertAll(args, a => a.GetType())).Invoke(null, args);
+			if (type != null) return type;
 		}
 		throw new ArgumentException("no type " + typeName);
+	}
+
+	/// <summary>The live object of that type in the scene, to read or call as the test needs.</summary>
+	public dynamic Find(string typeName)
+	{
+		return Call("UnityEngine.Object", "FindObjectOfType", Type(typeName));
 	}
 
 	public void Dispose()

@@ -133,7 +133,10 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 				{
 					var b = c as MonoBehaviour;
-					if (b != null && !b.destroyed && b.enabled && b.awoken && go.activeInHierarchy) action(b);
+					if (b == null || b.destroyed || !b.enabled || !b.awoken || !go.activeInHierarchy) continue;
+					// Start before its first update, also for a script that came in during this frame.
+					if (!b.started) { b.started = true; b.Call("Start"); }
+					if (!b.destroyed && b.enabled && go.activeInHierarchy) action(b);
 				}
 			}
 		}

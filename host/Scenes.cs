@@ -26,6 +26,8 @@ public static partial class Scenes
 		{ "RBRDailyBonus", DailyBonus },
 		{ "RBRLoadout", Loadout },
 		{ "RBRShop", Shop },
+		{ "RBRLoading", Loading },
+		{ "GlobalsDemo", GlobalsDemoScene },
 	};
 
 	public static void Build(string name)

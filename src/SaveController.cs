@@ -7,7 +7,7 @@ public class SaveController : MonoBehaviour {
 	public int[] weaponLevels;
 	public int[] upgradeLevels;
 	public int cosmeticHead;
-	public int weapon;
+	public int weapon = 1;
 	public bool[,] weaponUnlock = new bool[4, 4];
 	
 	public int chapter;

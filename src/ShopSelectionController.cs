@@ -248,12 +248,14 @@ public class ShopSelectionController : MonoBehaviour {
 				gameData.GetComponent<GameData>().weaponLevels[num-1]++;
 				// GameData holds the real level, and the local copy is refreshed from it.
 				weaponLevels[num-1] = gameData.GetComponent<GameData>().weaponLevels[num-1];
+				gameData.GetComponent<GameData>().weapon = (num-1)*4 + weaponLevels[num-1];
 			}else{
 				AnalyticsManagerRedHead.Instance.AnalyticsShopWeapon(weaponItems[num-1], "Special ", weaponPremPrice[num-1, lvl].ToString()+" diamonds");
 				gameData.GetComponent<GameData>().cash -= weaponPremPrice[num-1, lvl];
 				UpdatePlayerGold();
 				gameData.GetComponent<GameData>().weaponLevels[num-1] = 4;
-				weaponLevels[num-1] = gameData.GetComponent<GameData>().weaponLevels[num-1];			
+				weaponLevels[num-1] = gameData.GetComponent<GameData>().weaponLevels[num-1];
+				gameData.GetComponent<GameData>().weapon = (num-1)*4 + 4;			
 			}
 		}else if (type == 1){
 			// Upgrade levels 1 and 2 cost coins, and level 3 costs diamonds and sets the level to

@@ -39,17 +39,17 @@ public class WeaponData : MonoBehaviour {
 		new WeaponStats(14, 90, 0.35f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 14, 1.4f, 5000, 0),
 		new WeaponStats(18, 95, 0.3f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 16, 1.3f, 15000, 0),
 		new WeaponStats(24, 100, 0.25f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_DUALWIELD, 20, 1.2f, 0, 30),
-		// Weapon 2: shotgun, pellets in a spread.
-		new WeaponStats(6, 50, 0.9f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 6, 2f, 10000, 0),
-		new WeaponStats(7, 55, 0.85f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 7, 1.9f, 20000, 0),
-		new WeaponStats(8, 60, 0.8f, PlayerFire.BULLET_PELLET_8, PlayerFire.FIREMODE_BUCKSHOT, 8, 1.8f, 40000, 0),
-		new WeaponStats(9, 65, 0.7f, PlayerFire.BULLET_PELLET_10, PlayerFire.FIREMODE_BUCKSHOT, 10, 1.6f, 0, 40),
-		// Weapon 3: rifle, three-round bursts.
-		new WeaponStats(9, 80, 0.6f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 24, 2f, 25000, 0),
-		new WeaponStats(11, 85, 0.55f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 27, 1.9f, 50000, 0),
-		new WeaponStats(13, 90, 0.5f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 30, 1.8f, 80000, 0),
-		new WeaponStats(16, 95, 0.45f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 36, 1.6f, 0, 50),
-		// Weapon 4: launcher, exploding rounds.
+		// Weapon 2: rifle, three-round bursts.
+		new WeaponStats(9, 80, 0.6f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 24, 2f, 10000, 0),
+		new WeaponStats(11, 85, 0.55f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 27, 1.9f, 20000, 0),
+		new WeaponStats(13, 90, 0.5f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 30, 1.8f, 40000, 0),
+		new WeaponStats(16, 95, 0.45f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 36, 1.6f, 0, 40),
+		// Weapon 3: shotgun, pellets in a spread.
+		new WeaponStats(6, 50, 0.9f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 6, 2f, 25000, 0),
+		new WeaponStats(7, 55, 0.85f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 7, 1.9f, 50000, 0),
+		new WeaponStats(8, 60, 0.8f, PlayerFire.BULLET_PELLET_8, PlayerFire.FIREMODE_BUCKSHOT, 8, 1.8f, 80000, 0),
+		new WeaponStats(9, 65, 0.7f, PlayerFire.BULLET_PELLET_10, PlayerFire.FIREMODE_BUCKSHOT, 10, 1.6f, 0, 50),
+		// Weapon 4: grenade launcher, exploding rounds.
 		new WeaponStats(30, 85, 1.2f, PlayerFire.BULLET_EXPLOSION_SMALL, PlayerFire.FIREMODE_NORMAL, 4, 2.5f, 60000, 0),
 		new WeaponStats(40, 85, 1.1f, PlayerFire.BULLET_EXPLOSION_MEDIUM, PlayerFire.FIREMODE_NORMAL, 5, 2.4f, 100000, 0),
 		new WeaponStats(50, 90, 1f, PlayerFire.BULLET_EXPLOSION_MEDIUM, PlayerFire.FIREMODE_NORMAL, 6, 2.3f, 150000, 0),

@@ -27,6 +27,7 @@ public static partial class Scenes
 		{ "RBRLoadout", Loadout },
 		{ "RBRShop", Shop },
 		{ "RBRLoading", Loading },
+		{ "RBRScore", Score },
 		{ "GlobalsDemo", GlobalsDemoScene },
 	};
 

@@ -38,11 +38,8 @@ public class GameData : SaveController {
 	
 	// Rewards
 	public int nightmareStageCompleteCounter;
-	public bool[] chapterCashGiven = new bool[4];
 	public bool[] socialBonusUsed = new bool[2];
-	public bool isBoughStarterPack;
 	public bool isAlreadyRateUs;
-	public int finishedLevelCounter;
 	public bool isAlreadyLogoutGPG;
 	
 	void Awake() {

@@ -21,6 +21,9 @@ public class SaveController : MonoBehaviour {
 	public bool isFinishedChapter2;
 	public bool isFinishedChapter3;
 	public bool isFinishedChapter4;
+	public bool[] chapterCashGiven = new bool[4];
+	public bool isBoughStarterPack;
+	public int finishedLevelCounter;
 	
 	public int zombiesKilled;
 	public int powerUpCollected;
@@ -86,6 +89,9 @@ public class SaveController : MonoBehaviour {
 			ES2.Save(DiamondSystem, "diamondsCollected");
 			ES2.Save(adsTriggerCounter, "adsTriggerCounter");
 			ES2.Save(new bool[] {isFinishedChapter1, isFinishedChapter2, isFinishedChapter3, isFinishedChapter4}, "finishedChapters");
+			ES2.Save(chapterCashGiven, "chapterCashGiven");
+			ES2.Save(isBoughStarterPack, "starterPackBought");
+			ES2.Save(finishedLevelCounter, "finishedLevelCounter");
 			ES2.Save(zombiesKilled, "zombiesKilled");
 			ES2.Save(powerUpCollected, "powerUpCollected");
 			ES2.Save(failCounter, "failCounter");
@@ -172,6 +178,15 @@ public class SaveController : MonoBehaviour {
 				isFinishedChapter2 = finished[1];
 				isFinishedChapter3 = finished[2];
 				isFinishedChapter4 = finished[3];
+			}
+			if (ES2.Exists("chapterCashGiven")) {
+				chapterCashGiven = ES2.LoadArray<bool>("chapterCashGiven");
+			}
+			if (ES2.Exists("starterPackBought")) {
+				isBoughStarterPack = ES2.Load<bool>("starterPackBought");
+			}
+			if (ES2.Exists("finishedLevelCounter")) {
+				finishedLevelCounter = ES2.Load<int>("finishedLevelCounter");
 			}
 			if (ES2.Exists("zombiesKilled")) {
 				zombiesKilled = ES2.Load<int>("zombiesKilled");

@@ -285,11 +285,14 @@ public class ScoreScreenController : MonoBehaviour {
             socialBonusUsed[num]                    = true;
             gameData.GetComponent<GameData>().socialBonusUsed[num]  = true;
 
-            // Score rises by 10%, floored. Gained and total then add 10% of the new score. For
-            // example, 1000 becomes 1100, and gained goes up by 110.
+            // Score rises by 10%, floored. Gained, the coins and their total then add 10% of the
+            // new score, and the coins are saved. For example, 1000 becomes 1100, and gained goes
+            // up by 110.
             gameData.GetComponent<GameData>().playerScore = Mathf.FloorToInt(gameData.GetComponent<GameData>().playerScore*1.1f);
             gameData.GetComponent<GameData>().playerGainedScore += Mathf.FloorToInt(gameData.GetComponent<GameData>().playerScore*0.1f);
+            gameData.GetComponent<GameData>().gold += Mathf.FloorToInt(gameData.GetComponent<GameData>().playerScore*0.1f);
             gameData.GetComponent<GameData>().playerTotalScore += Mathf.FloorToInt(gameData.GetComponent<GameData>().playerScore*0.1f);
+            SaveGameData();
             ShowScores();
         }
     }
@@ -475,6 +478,7 @@ public class ScoreScreenController : MonoBehaviour {
             AudioController.Play("Sound_Score_Victory");
             gameData.GetComponent<GameData>().chapterCashGiven[chapter-1] = true;
             gameData.GetComponent<GameData>().cash += starRewardDiamondAmt[chapter-1];
+            SaveGameData();
             starRewardNotification.SetActive(true);
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for NGUI: the checkbox, button message, level loading button, tweens and localization
-// that the scripts call or the scenes are wired with.
+// Stand-in for NGUI: the checkbox, button message, level loading and activating buttons, tweens
+// and localization that the scripts call or the scenes are wired with.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -46,6 +46,14 @@ public class LoadLevelOnClick : MonoBehaviour
 	public string levelName;
 
 	void OnClick() { if (!string.IsNullOrEmpty(levelName)) Application.LoadLevel(levelName); }
+}
+
+/// <summary>A tap turns the target on.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+
+	void OnClick() { target.SetActive(true); }
 }
 
 public class Localization

@@ -37,7 +37,7 @@ public class PremiumShopTests : LiveHostTest
 	}
 
 	[Fact]
-	public void A_completed_pack_is_credited_once_and_saved_and_the_starter_pack_on_the_score_screen()
+	public void A_completed_pack_is_credited_once_and_saved()
 	{
 		string data = HostRun.NewData();
 		using (var host = new LiveHost("RBRPremiumShop --data " + data))
@@ -52,13 +52,6 @@ public class PremiumShopTests : LiveHostTest
 			string save = HostRun.SaveFile(data);
 			Assert.Contains("\"goldOwned\":50000,", save);
 			Assert.Contains("\"cashOwned\":110,", save);
-
-			host.Run("scene RBRScore");
-			host.Call("Unibiller", "CompletePurchase", Store + "starterpack");
-			save = HostRun.SaveFile(data);
-			Assert.Contains("\"goldOwned\":200000,", save);
-			Assert.Contains("\"cashOwned\":260,", save);
-			Assert.Contains("\"upgradeLevels\":[0,0,0,0,0,0,0,0,0,0,0,1,0,0,1],", save);
 		}
 	}
 

@@ -6,6 +6,15 @@ public class ButtonGamePlayNext : MonoBehaviour {
 	void Awake() {
 		gameData = GameObject.FindGameObjectWithTag("Game Data");
 	}
+
+	// The score screen sends this after the first stage, to move straight on to the second.
+	void OnEnable() {
+		Messenger.AddListener("ForceNextStage", OnClick);
+	}
+
+	void OnDisable() {
+		Messenger.RemoveListener("ForceNextStage", OnClick);
+	}
 	
 	void OnClick () {
 		// Stage rolls 1 to 5, then level 1 to 3, then chapter up to 3. For example, chapter 1,

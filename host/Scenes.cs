@@ -180,7 +180,9 @@ public static partial class Scenes
 		MainCamera();
 		ButtonEndlessSelectRHR endless = Obj("ButtonEndlessSelectRHR").AddComponent<ButtonEndlessSelectRHR>();
 		Sprite("ButtonEndlessSelectRHRSprite", endless.gameObject);
-		foreach (string scene in new[] { "RBRChapterSelect", "RBREndlessSelect", "RBRShop", "RBRPremiumShop", "RBRDiary", "RBROptions" }) LoadLevelButton(scene);
+		foreach (string scene in new[] { "RBRChapterSelect", "RBREndlessSelect", "RBRPremiumShop", "RBRDiary", "RBROptions" }) LoadLevelButton(scene);
+		GameObject shop = LoadLevelButton("RBRShop");
+		shop.AddComponent<ShopSprite>().spriteNew = Sprite("SpriteNew", shop, "icon_new");
 	}
 
 	static void ChapterSelect()

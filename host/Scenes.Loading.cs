@@ -28,7 +28,7 @@ public static partial class Scenes
 		CloudSpawner clouds = level.AddComponent<CloudSpawner>();
 
 		GameObject player = Obj("Player Object", null, "Player Object");
-		player.AddComponent<PlayerController>().playerPosition = 60f;
+		player.AddComponent<PlayerController>().playerPosition = 50f;
 		PlayerFire fire = player.AddComponent<PlayerFire>();
 		fire.objGun = Obj("Gun", player);
 		fire.objMuzzleFlash = Prefab(Obj("MuzzleFlash"));

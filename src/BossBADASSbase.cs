@@ -10,11 +10,11 @@ public class BossBADASSbase : MonoBehaviour {
 	}
 	
 	void OnEnable() {
-		Messenger.AddListener("BossDead", OnBossDead);
+		Messenger.AddListener("BossDied", OnBossDead);
 	}
 
 	void OnDisable() {
-		Messenger.RemoveListener("BossDead", OnBossDead);
+		Messenger.RemoveListener("BossDied", OnBossDead);
 	}
 
 	/// <summary>

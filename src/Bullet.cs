@@ -43,16 +43,23 @@ public class Bullet : MonoBehaviour {
 	{
 		hitEffect = (GameObject)Resources.Load("projectile/effectBulletHit");
 		
+		OnSpawned();
+		
+		if(soundEffect != string.Empty)
+		{
+			AudioController.Play(soundEffect);
+		}
+	}
+
+	// A pooled bullet runs Start once only, so each spawn from the pool sets its lifetime anew.
+	void OnSpawned()
+	{
+		CancelInvoke("DestroyObject");
 		if(duration > 0)
 		{
 			// Lifetime varies ±25%: duration 2 gives 1.5–2.5 s. Zero or less leaves only the z
 			// bound or a hit to remove it.
 			Invoke("DestroyObject", (duration) + Random.Range(-duration * 0.25f, duration * 0.25f));
-		}
-		
-		if(soundEffect != string.Empty)
-		{
-			AudioController.Play(soundEffect);
 		}
 	}
 	

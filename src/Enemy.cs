@@ -52,6 +52,8 @@ public class Enemy : MonoBehaviour, ITFSMClient{
 
 	public float health;
 	public float maxHealth;
+	[HideInInspector]
+	public float baseMaxHealth;	// maxHealth as the prefab gives it, before any endless bonus
 
 	public float power;
 	public int slowPower;
@@ -89,7 +91,7 @@ public class Enemy : MonoBehaviour, ITFSMClient{
 	/// Pool reuse skips Start, so this must undo what Attack and Die change, chiefly re-enabling
 	/// the collider. Without it, a respawned enemy could not trigger hits or attacks.
 	/// </summary>
-	private void OnDespawned() {
+	protected virtual void OnDespawned() {
 		this.isDead = false;
 		this.health = this.maxHealth;
 
@@ -109,6 +111,7 @@ public class Enemy : MonoBehaviour, ITFSMClient{
 		this.objPlayer = GameObject.FindGameObjectWithTag ("Player Object");
 		this.gameData = GameObject.FindGameObjectWithTag ("Game Data");
 		this._zombieTransform = transform;
+		this.baseMaxHealth = this.maxHealth;
 	}
 
 	// Use this for initialization

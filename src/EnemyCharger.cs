@@ -44,9 +44,9 @@ public class EnemyCharger : Enemy, ITFSMClient
     }
     // end FSM handlers
 
-    void OnDespawned()
+    protected override void OnDespawned()
     {
-        
+        base.OnDespawned();
         // Pooled instances are reused, so the charge timer and warning flag go back to spawn
         // values. 90 matches the field default.
         chargeTime = 90;

@@ -150,6 +150,9 @@ public class EnemyCollectibles : Enemy, ITFSMClient
             isDead = true;
             // The bag is rotated 90 degrees on x to lie flat.
             enemy_bag_object = Instantiate(Enemy_Bag, transform.position, Quaternion.Euler(90, 0, 0)) as GameObject;
+            // The bag is one of the stage's collectibles that the HUD counts.
+            gameData.GetComponent<GameData>().collectiblesGained++;
+            Messenger.Broadcast("CollectiblesUpdate");
 
             if (objDeath != null)
             {

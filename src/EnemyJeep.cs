@@ -1,5 +1,9 @@
 using UnityEngine;
 
-// SCAFFOLD: members only, so that the build compiles; the combat issue gives it its behaviour.
-public class EnemyJeep : Enemy {
+/// <summary>
+/// The chapter-1 boss (Resources "enemies/enemyJeep"): it drives in, sways behind the runner,
+/// enrages and dies as the other chapters' bosses do, and DistanceIndicator reads its health for
+/// the boss bar.
+/// </summary>
+public class EnemyJeep : EnemyBoss {
 }

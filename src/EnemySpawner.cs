@@ -1352,8 +1352,10 @@ public class EnemySpawner : MonoBehaviour
         if (isEndless && !isMiniGame)
         {
             // Adds 10 health per wave after the first, so wave 5 adds 40. The endless check comes
-            // first, so dream stats are not applied in endless mode.
-            tempObj.maxHealth += (wave - 1)*10;
+            // first, so dream stats are not applied in endless mode. A pooled zombie comes back
+            // with the bonus of its last spawn, so it is counted from the prefab's health.
+            tempObj.maxHealth = tempObj.baseMaxHealth + (wave - 1)*10;
+            tempObj.health = tempObj.maxHealth;
         }
         else if(isDream)
         {

@@ -15,5 +15,5 @@ public class FieldItemController : MonoBehaviour {
 
 	protected virtual void OnTriggerEnter (Collider col) { }
 
-	protected void DestroyThis (float delay) { Destroy(gameObject); }
+	protected void DestroyThis (float delay) { Destroy(gameObject, delay); }
 }

@@ -336,21 +336,24 @@ public class PlayerFire : MonoBehaviour
 	void Shoot(float angle, Transform gun, float dmg, int type){
 		// The multiplier is read on every shot, so a damage boost applies mid-volley.
 		dmg *= levelController.GetComponent<PowerUpController>().damageMultiplier;
-		objBullet.GetComponent<Bullet>().damage = dmg;
+		Transform bullet = null;
 
-		if(piercingBullets){
-			objBullet.GetComponent<Bullet>().penetrate = true;
-		}
 		// 0 fires from the gun, while 1 and 2 offset the spawn 2 units left or right on x. Bullets
 		// turn about Y because play is on the XZ plane.
 		if(dualSide == 0){
-			PoolManager.Pools[BulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0, angle, 0));
+			bullet = PoolManager.Pools[BulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0, angle, 0));
 		}
 		else if(dualSide == 1){
-			PoolManager.Pools[BulletPool].Spawn(objBullet.transform, new Vector3(gun.position.x - 2, gun.position.y, gun.position.z), Quaternion.Euler(0, angle, 0));
+			bullet = PoolManager.Pools[BulletPool].Spawn(objBullet.transform, new Vector3(gun.position.x - 2, gun.position.y, gun.position.z), Quaternion.Euler(0, angle, 0));
 		}
 		else if(dualSide == 2){
-			PoolManager.Pools[BulletPool].Spawn(objBullet.transform, new Vector3(gun.position.x + 2, gun.position.y, gun.position.z), Quaternion.Euler(0, angle, 0));
+			bullet = PoolManager.Pools[BulletPool].Spawn(objBullet.transform, new Vector3(gun.position.x + 2, gun.position.y, gun.position.z), Quaternion.Euler(0, angle, 0));
+		}
+		// Set on the bullet spawned, as a pooled one keeps what its earlier shot left.
+		bullet.GetComponent<Bullet>().damage = dmg;
+
+		if(piercingBullets){
+			bullet.GetComponent<Bullet>().penetrate = true;
 		}
 	}
 

@@ -38,12 +38,12 @@ public class WeaponData : MonoBehaviour {
 		new WeaponStats(10, 90, 0.4f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 12, 1.5f, 0, 0),
 		new WeaponStats(14, 90, 0.35f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 14, 1.4f, 5000, 0),
 		new WeaponStats(18, 95, 0.3f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 16, 1.3f, 15000, 0),
-		new WeaponStats(24, 100, 0.25f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_DUALWIELD, 20, 1.2f, 0, 30),
-		// Weapon 2: rifle, three-round bursts.
-		new WeaponStats(9, 80, 0.6f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 24, 2f, 10000, 0),
-		new WeaponStats(11, 85, 0.55f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 27, 1.9f, 20000, 0),
-		new WeaponStats(13, 90, 0.5f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 30, 1.8f, 40000, 0),
-		new WeaponStats(16, 95, 0.45f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_3ROUNDBURST, 36, 1.6f, 0, 40),
+		new WeaponStats(24, 100, 0.25f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 20, 1.2f, 0, 30),
+		// Weapon 2: rifle, single shots (PlayerFire fires pellets in every mode above normal).
+		new WeaponStats(9, 80, 0.6f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 24, 2f, 10000, 0),
+		new WeaponStats(11, 85, 0.55f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 27, 1.9f, 20000, 0),
+		new WeaponStats(13, 90, 0.5f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 30, 1.8f, 40000, 0),
+		new WeaponStats(16, 95, 0.45f, PlayerFire.BULLET_NORMAL, PlayerFire.FIREMODE_NORMAL, 36, 1.6f, 0, 40),
 		// Weapon 3: shotgun, pellets in a spread.
 		new WeaponStats(6, 50, 0.9f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 6, 2f, 25000, 0),
 		new WeaponStats(7, 55, 0.85f, PlayerFire.BULLET_PELLET_6, PlayerFire.FIREMODE_BUCKSHOT, 7, 1.9f, 50000, 0),

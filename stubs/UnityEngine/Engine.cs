@@ -308,7 +308,8 @@ namespace UnityEngine
 
 		static void Notify(Collider self, Collider other, string message)
 		{
-			if (self.destroyed || other.destroyed || !self.gameObject.activeInHierarchy) return;
+			// A collider turned off or an object deactivated earlier in this step takes part no more.
+			if (self.destroyed || other.destroyed || !self.enabled || !other.enabled || !self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) return;
 			foreach (Component c in self.gameObject.components.ToArray())
 			{
 				var b = c as MonoBehaviour;

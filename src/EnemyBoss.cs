@@ -100,7 +100,12 @@ public class EnemyBoss : Enemy, ITFSMClient
         {
             // Health is clamped at 0 so overkill damage never leaves a negative value.
             health = 0;
-            TFSM.Instance.SetState(this, typeof(Die));
+            // Hits that land before the boss is gone find it dead already, so it pays once.
+            if (!isDead)
+            {
+                isDead = true;
+                TFSM.Instance.SetState(this, typeof(Die));
+            }
         }
     }
 

@@ -112,10 +112,12 @@ public class EnemyCharger : Enemy, ITFSMClient
     public override void UpdateHealth(float change)
     {
         health = health + change;
-        if (health <= 0)
+        if (health <= 0 && !isDead)
         {
-            // Health is clamped at 0 before switching to Die.
+            // Health is clamped at 0 before switching to Die, once: a hit on a dying charger pays
+            // nothing more.
             health = 0;
+            isDead = true;
             TFSM.Instance.SetState(this, typeof(Die));
         }
     }

@@ -94,7 +94,8 @@ public class EnemyCollectibles : Enemy, ITFSMClient
     public override void UpdateHealth(float change)
     {
         health = health + change;
-        if (health <= 0)
+        // EnemyDead marks it dead at once, so a hit on a dying carrier pays nothing more.
+        if (health <= 0 && !isDead)
         {
             health = 0;
             TFSM.Instance.SetState(this, typeof(Die));

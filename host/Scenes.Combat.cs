@@ -40,7 +40,8 @@ public static partial class Scenes
 		score.floatingMultiplier = new GameObject[5];
 		for (int i = 0; i < 5; i++) score.floatingMultiplier[i] = Prefab(Sprite("FloatingMultiplier" + (i + 1), null, "multiplier_" + (i + 1)));
 
-		// The zombies: walkers from the spawner's pool, the other kinds by their type number.
+		// The zombies: walkers from the spawner's pool, the other kinds by their type number (3xx
+		// charge, 4xx are grenadiers, the rest plain zombies, stronger with the first digit).
 		Obj("Camera", Obj("gameplayUI")).AddComponent<Camera>();
 		GameObject bite = Prefab(Obj("FieldEnemyAttacked", null, "Enemy Attack"));
 		Box(bite, 10, 10);

@@ -44,9 +44,9 @@ public class EnemyCharger : Enemy, ITFSMClient
     }
     // end FSM handlers
 
-    void OnDespawned()
+    protected override void OnDespawned()
     {
-        
+        base.OnDespawned();
         // Pooled instances are reused, so the charge timer and warning flag go back to spawn
         // values. 90 matches the field default.
         chargeTime = 90;
@@ -112,10 +112,12 @@ public class EnemyCharger : Enemy, ITFSMClient
     public override void UpdateHealth(float change)
     {
         health = health + change;
-        if (health <= 0)
+        if (health <= 0 && !isDead)
         {
-            // Health is clamped at 0 before switching to Die.
+            // Health is clamped at 0 before switching to Die, once: a hit on a dying charger pays
+            // nothing more.
             health = 0;
+            isDead = true;
             TFSM.Instance.SetState(this, typeof(Die));
         }
     }

@@ -94,7 +94,8 @@ public class EnemyCollectibles : Enemy, ITFSMClient
     public override void UpdateHealth(float change)
     {
         health = health + change;
-        if (health <= 0)
+        // EnemyDead marks it dead at once, so a hit on a dying carrier pays nothing more.
+        if (health <= 0 && !isDead)
         {
             health = 0;
             TFSM.Instance.SetState(this, typeof(Die));
@@ -150,6 +151,9 @@ public class EnemyCollectibles : Enemy, ITFSMClient
             isDead = true;
             // The bag is rotated 90 degrees on x to lie flat.
             enemy_bag_object = Instantiate(Enemy_Bag, transform.position, Quaternion.Euler(90, 0, 0)) as GameObject;
+            // The bag is one of the stage's collectibles that the HUD counts.
+            gameData.GetComponent<GameData>().collectiblesGained++;
+            Messenger.Broadcast("CollectiblesUpdate");
 
             if (objDeath != null)
             {

@@ -130,6 +130,9 @@ sealed class LiveHost : IDisposable
 		return Call("UnityEngine.Object", "FindObjectOfType", Type(typeName));
 	}
 
+	/// <summary>The stage as it runs with no zombie, for a test of something else: the spawner never hears its start.</summary>
+	public void NoZombies() { Find("EnemySpawner").enabled = false; }
+
 	public void Dispose()
 	{
 		Call("UnityEngine.Engine", "Quit");

@@ -105,6 +105,7 @@ public static partial class Scenes
 		go.AddComponent<UnibillController>();
 		go.AddComponent<DiaryData>();
 		go.AddComponent<WeaponData>();
+		go.AddComponent<CatWeaponData>();
 		go.AddComponent<UnlockData>();
 		go.AddComponent<ShopUnlockNowController>();
 		UnityEngine.Object.DontDestroyOnLoad(go);

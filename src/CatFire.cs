@@ -143,12 +143,14 @@ public class CatFire : MonoBehaviour
     {
         Messenger.AddListener("CatStartFire", OnCatStartFire);
         Messenger.AddListener("PerformCatMelee", OnPerformMelee);
+        Messenger.AddListener<bool>("ManualFire", OnManualFire);
     }
 
     private void OnDisable()
     {
         Messenger.RemoveListener("CatStartFire", OnCatStartFire);
         Messenger.RemoveListener("PerformCatMelee", OnPerformMelee);
+        Messenger.RemoveListener<bool>("ManualFire", OnManualFire);
     }
 
     // Use this for initialization
@@ -341,6 +343,12 @@ public class CatFire : MonoBehaviour
     #endregion
 
     #region Private Method
+
+    // The fire button of the manual-fire control type fires the cat's gun too.
+    private void OnManualFire(bool firing)
+    {
+        manualFire = firing;
+    }
 
     private void OnReloadWeapon()
     {

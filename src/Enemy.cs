@@ -114,6 +114,19 @@ public class Enemy : MonoBehaviour, ITFSMClient{
 		this.baseMaxHealth = this.maxHealth;
 	}
 
+	// The bomb and freeze buttons, and a speed pick-up, reach every zombie on the field.
+	void OnEnable () {
+		Messenger.AddListener<float>("GlobalDamage", UpdateHealth);
+		Messenger.AddListener<float, float>("GlobalSlow", ApplySlow);
+		Messenger.AddListener("BuffSpeed", OnBuffSpeed);
+	}
+
+	void OnDisable () {
+		Messenger.RemoveListener<float>("GlobalDamage", UpdateHealth);
+		Messenger.RemoveListener<float, float>("GlobalSlow", ApplySlow);
+		Messenger.RemoveListener("BuffSpeed", OnBuffSpeed);
+	}
+
 	// Use this for initialization
 	public virtual void Start () {
 		this._gameData = this.gameData.GetComponent<GameData>();

@@ -446,7 +446,8 @@ public class PlayerFire : MonoBehaviour
 
 	void ShootFlame(){
 		AudioController.Play("Sound_Flamethrower");
-		objFlame.GetComponent<Bullet>().damage *= levelController.GetComponent<PowerUpController>().damageMultiplier;
-		Instantiate(objFlame, objGun.transform.position, Quaternion.Euler(0, Random.Range(-15f, 15f), 0));
+		GameObject flame = (GameObject)Instantiate(objFlame, objGun.transform.position, Quaternion.Euler(0, Random.Range(-15f, 15f), 0));
+		// Set on the flame shot, as the prefab's own damage would grow with every flame.
+		flame.GetComponent<Bullet>().damage *= levelController.GetComponent<PowerUpController>().damageMultiplier;
 	}
 }

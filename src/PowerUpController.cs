@@ -276,7 +276,7 @@ public class PowerUpController : MonoBehaviour {
 				throwedItemName = "upgrade6_"+gameData.GetComponent<GameData>().upgradeLevels[5];
 			}
 			else if(slots[inventoryNum-1] == 3){
-				throwedItemName= "upgrade7_"+gameData.GetComponent<GameData>().upgradeLevels[5];
+				throwedItemName= "upgrade7_"+gameData.GetComponent<GameData>().upgradeLevels[6];
 			}
 			throwedItem.SetSprite(throwedItemName);
 

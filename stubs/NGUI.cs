@@ -64,10 +64,12 @@ public class Localization
 	public string Get(string key) { return key; }
 }
 
-/// <summary>Moves its value from the start to the end over duration seconds, then stops.</summary>
+/// <summary>Moves its value from the start to the end over duration seconds, then stops and calls callWhenFinished on the event receiver.</summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
 	float factor;
 
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
@@ -90,7 +92,9 @@ public abstract class UITweener : MonoBehaviour
 	{
 		factor = duration > 0 ? Mathf.Min(1, factor + Time.deltaTime / duration) : 1;
 		OnUpdate(factor, factor >= 1);
-		if (factor >= 1) enabled = false;
+		if (factor < 1) return;
+		enabled = false;
+		if (eventReceiver != null) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);

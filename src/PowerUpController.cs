@@ -280,7 +280,7 @@ public class PowerUpController : MonoBehaviour {
 			}
 			throwedItem.SetSprite(throwedItemName);
 
-			// Slows the game to a tenth; this method never restores it.
+			// Slows the game to a tenth; ResumeTime, at the end of the throw, restores it.
 			Time.timeScale = 0.1f;
 			yield return new WaitForEndOfFrame();
 		}

@@ -27,6 +27,8 @@ public static partial class Scenes
 		{ "RBRLoadout", Loadout },
 		{ "RBRShop", Shop },
 		{ "RBRLoading", Loading },
+		{ "RBRHighway", Highway },
+		{ "RBREndlessSelect", EndlessSelect },
 		{ "RBRScore", Score },
 		{ "GlobalsDemo", GlobalsDemoScene },
 	};

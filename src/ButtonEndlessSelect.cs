@@ -42,6 +42,7 @@ public class ButtonEndlessSelect : MonoBehaviour {
 				root.GetComponent<EndlessController>().gameData.GetComponent<GameData>().level = 3;
 				root.GetComponent<EndlessController>().gameData.GetComponent<GameData>().stage = 1;
 				root.GetComponent<EndlessController>().gameData.GetComponent<GameData>().isEndless = true;
+				root.GetComponent<EndlessController>().gameData.GetComponent<GameData>().isMiniGame = false;
 				Application.LoadLevel("RBRLoadout");
 			}
 			else

@@ -50,6 +50,7 @@ public class ButtonEndlessSelectRHR : MonoBehaviour {
 			gameData.GetComponent<GameData>().level = 3;
 			gameData.GetComponent<GameData>().stage = 1;
 			gameData.GetComponent<GameData>().isEndless = true;
+			gameData.GetComponent<GameData>().isMiniGame = false;
 			Application.LoadLevel("RBRLoadout");
 			
 		}

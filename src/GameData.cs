@@ -32,9 +32,6 @@ public class GameData : SaveController {
 	public int healthBonus;
 	public int distanceBonus;
 	public bool endlessHighScore;
-	public float endlessRecord1;
-	public float endlessRecord2;
-	public float endlessRecord3;
 	
 	// Rewards
 	public int nightmareStageCompleteCounter;

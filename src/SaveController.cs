@@ -29,6 +29,9 @@ public class SaveController : MonoBehaviour {
 	public int powerUpCollected;
 	public int failCounter;
 	public int bossKilledCounter;
+	public float endlessRecord1;
+	public float endlessRecord2;
+	public float endlessRecord3;
 	
 	public int lastCheckedDay;
 	public int lastCheckedMonth;
@@ -96,6 +99,7 @@ public class SaveController : MonoBehaviour {
 			ES2.Save(powerUpCollected, "powerUpCollected");
 			ES2.Save(failCounter, "failCounter");
 			ES2.Save(bossKilledCounter, "bossKilledCounter");
+			ES2.Save(new float[] {endlessRecord1, endlessRecord2, endlessRecord3}, "endlessRecords");
 			ES2.Save(lastCheckedDay, "lastCheckedDay");
 			ES2.Save(lastCheckedMonth, "lastCheckedMonth");
 			ES2.Save(dailyBonusCounter, "dailyBonusCounter");
@@ -199,6 +203,12 @@ public class SaveController : MonoBehaviour {
 			}
 			if (ES2.Exists("bossKilledCounter")) {
 				bossKilledCounter = ES2.Load<int>("bossKilledCounter");
+			}
+			if (ES2.Exists("endlessRecords")) {
+				float[] records = ES2.LoadArray<float>("endlessRecords");
+				endlessRecord1 = records[0];
+				endlessRecord2 = records[1];
+				endlessRecord3 = records[2];
 			}
 			if (ES2.Exists("lastCheckedDay")) {
 				lastCheckedDay = ES2.Load<int>("lastCheckedDay");

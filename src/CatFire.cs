@@ -178,6 +178,7 @@ public class CatFire : MonoBehaviour
         fireMode = _catData.stats[weaponID].weaponMode;
 
         maxAmmo = _catData.stats[weaponID].weaponMaxAmmo;
+        reload = _catData.stats[weaponID].weaponReload;
 
         // Upgrade slot 10 doubles the magazine, here and again on every reload.
         if (_gameData.upgradeLevels[10] > 0)

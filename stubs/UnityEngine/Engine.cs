@@ -81,7 +81,8 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
-			Each(b => { if (!b.started) { b.started = true; b.Call("Start"); } });
+			// Each starts a script before the first thing it runs of it: every Start comes first.
+			Each(b => { });
 			fixedTime += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
 			while (fixedTime >= Time.fixedDeltaTime)

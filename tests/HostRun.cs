@@ -18,6 +18,12 @@ static class HostRun
 		return data;
 	}
 
+	/// <summary>A data folder whose save stands at that stage, with more of the save's JSON fields if given.</summary>
+	public static string Stage(int chapter, int level, int stage, string more = "")
+	{
+		return Saved("{\"chapter\":" + chapter + ",\"level\":" + level + ",\"stage\":" + stage + more + "}");
+	}
+
 	public static string SaveFile(string data) { return File.ReadAllText(Path.Combine(data, "save.es2")); }
 
 	/// <summary>A saved array for stages 1 to 60 (slot 0 unused), as JSON.</summary>
@@ -104,6 +110,13 @@ sealed class LiveHost : IDisposable
 	public void Run(params string[] commands)
 	{
 		foreach (string command in commands) Call("Program", "Run", command);
+	}
+
+	/// <summary>What a look prints now.</summary>
+	public string Look()
+	{
+		Run("look");
+		return HostRun.LastLook(Output);
 	}
 
 	/// <summary>A static method of the game, the host or a stand-in, by type and name.</summary>

@@ -257,6 +257,9 @@ public class CatFire : MonoBehaviour
             fireActive = true;
         }
 
+        // A cat that joins while the fire button is held fires with the runner.
+        manualFire = objPlayer.GetComponent<PlayerFire>().manualFire;
+
         // StartCoroutine needs an active object.
         if (gameObject.activeInHierarchy)
         {

@@ -22,11 +22,12 @@ public class EndlessNewController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The spawner's loops and the runner's distance count stop here, also mid-wait, as the
+	/// The spawners' loops and the runner's distance count stop here, also mid-wait, as the
 	/// intro starts them again.
 	/// </summary>
 	public void StartTransition () {
 		GetComponent<EnemySpawner>().StopAllCoroutines();
+		GetComponent<CatSpawner>().StopAllCoroutines();
 		objPlayer.GetComponent<PlayerController>().StopAllCoroutines();
 		GetComponent<DistanceIndicator>().HideBossIndicator();
 		Messenger.Broadcast("EndlessTransition");

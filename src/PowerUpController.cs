@@ -240,7 +240,8 @@ public class PowerUpController : MonoBehaviour {
 	}
 
 	void OnGeneratePowerUp(float posX, float posZ){
-		// Needs at least one unlocked power-up, since the draw indexes the array.
+		// With no power-up unlocked yet, the carrier leaves nothing.
+		if(possiblePowerUpAmt == 0) return;
 		gainedPowerUp = availablePowerUps[Random.Range(0, possiblePowerUpAmt)];
 
 		ShowFloatingPowerUp(gainedPowerUp, posX, posZ);

@@ -94,9 +94,9 @@ public class WarningSpawner : MonoBehaviour {
 	}
 
 	void InitializeObstacleList() {
-		// Sized 4x4x6 so chapter, level and stage can index from 1. Entries at index 0 are never
+		// Sized 5x4x6 so chapter, level and stage can index from 1. Entries at index 0 are never
 		// filled.
-		list = new ObstacleList[4,4,6]; //[chapter, level, stage]; the tutorial has no obstacles
+		list = new ObstacleList[5,4,6]; //[chapter, level, stage]; the tutorial has no obstacles
 		
 		list[1,1,1] = new ObstacleList(0f, 0,0,0,0,0); //tutorial
 		list[1,1,2] = new ObstacleList(0f, 0,0,0,0,0);
@@ -143,6 +143,21 @@ public class WarningSpawner : MonoBehaviour {
 		list[3,3,3] = new ObstacleList(30f, 1,1,1,1,1);
 		list[3,3,4] = new ObstacleList(30f, 1,1,1,1,1);
 		list[3,3,5] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,1,1] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,1,2] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,1,3] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,1,4] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,1,5] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,2,1] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,2,2] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,2,3] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,2,4] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,2,5] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,3,1] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,3,2] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,3,3] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,3,4] = new ObstacleList(30f, 1,1,1,1,1);
+		list[4,3,5] = new ObstacleList(30f, 1,1,1,1,1);
 		
 	}
 }

@@ -78,7 +78,24 @@ public static class Program
 				if ((target = Target(arg)) != null && words.Length > 2) Send(target, words[2], words.Skip(3).ToArray());
 				break;
 			case "key":
-				foreach (string key in arg.Split('+')) Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
+				foreach (string key in arg.Split('+'))
+				{
+					KeyCode code;
+					if (Enum.TryParse(key, true, out code)) Input.Press(code);
+					else Console.WriteLine("unknown key " + key);
+				}
+				break;
+			case "type":
+				tk2dTextMesh field = (target = Target(arg)) == null ? null : target.GetComponent<tk2dTextMesh>();
+				if (field != null) field.text = words.Length > 2 ? line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries)[2] : "";
+				break;
+			case "click":
+				// The button goes down this frame with the pointer over the object.
+				if ((target = Target(arg)) == null) break;
+				string mouse = words.Length > 2 ? words[2] : "Mouse0";
+				Input.Hold(mouse);
+				target.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+				Input.Release(mouse);
 				break;
 			case "hold":
 				if (words.Length > 3) Input.mousePosition = new Vector3(float.Parse(words[3], CultureInfo.InvariantCulture), 0, 0);
@@ -111,13 +128,12 @@ public static class Program
 		return true;
 	}
 
-	// A method wired to a button, with the arguments the wiring gives it.
+	// A public method wired to a button, with the arguments the wiring gives it.
 	static void Send(GameObject target, string method, string[] args)
 	{
-		if (args.Length == 0) { target.SendMessage(method); return; }
 		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
 		{
-			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
 			if (m == null || m.GetParameters().Length != args.Length) continue;
 			m.Invoke(script, m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
 			return;
@@ -133,6 +149,7 @@ public static class Program
 		{
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && !r.enabled) continue;
+			if (go.transform.localScale.x == 0 || go.transform.localScale.y == 0) continue;
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
 			string path = go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name;
@@ -141,6 +158,8 @@ public static class Program
 			if (text != null) Console.WriteLine("  " + path + ": \"" + text.text.Replace("\n", "\\n") + "\"");
 			string turned = go.transform.eulerAngles.z == 0 ? "" : " turned " + Math.Round(go.transform.eulerAngles.z);
 			if (sprite != null) Console.WriteLine("  " + path + ": [" + sprite.spriteName + "]" + turned);
+			if (r != null && r.material.color != Color.white && go.GetComponent<tk2dTextMesh>() == null && go.GetComponent<tk2dBaseSprite>() == null)
+				Console.WriteLine("  " + path + ": " + r.material.color);
 		}
 	}
 }

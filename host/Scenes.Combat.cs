@@ -30,13 +30,13 @@ public static partial class Scenes
 				if (weapon == 3) bullet.GetComponent<Bullet>().duration = 0.4f;
 			}
 		}
-		Resources.Register("projectile/effectBulletHit", Prefab(Obj("effectBulletHit")));
-		Resources.Register("projectile/effectMeleeHit", Prefab(Obj("effectMeleeHit")));
+		Resources.Register("projectile/effectBulletHit", Life(Prefab(Obj("effectBulletHit")), 0.3f));
+		Resources.Register("projectile/effectMeleeHit", Life(Prefab(Obj("effectMeleeHit")), 0.3f));
 
 		ScoreCalculator score = level.GetComponent<ScoreCalculator>();
 		score.killComboAmt = new[] { 0, 5, 10, 20, 30, 50, 101 };
 		score.killComboMultiplier = new[] { 1f, 1.25f, 1.5f, 2f, 2.5f, 3f };
-		score.floatingScore = Prefab(Label("FloatingScore"));
+		score.floatingScore = Life(Prefab(Label("FloatingScore")), 1f);
 		score.floatingMultiplier = new GameObject[5];
 		for (int i = 0; i < 5; i++) score.floatingMultiplier[i] = Prefab(Sprite("FloatingMultiplier" + (i + 1), null, "multiplier_" + (i + 1)));
 
@@ -54,7 +54,7 @@ public static partial class Scenes
 			spawner.walkers[i] = Zombie<Enemy>("Walker" + (i + 1), 20, 10, bite).gameObject;
 			spawner.EnemyToPool[i] = spawner.walkers[i].transform;
 		}
-		GameObject exclamation = Prefab(Sprite("Exclamation", null, "exclamation"));
+		GameObject exclamation = Life(Prefab(Sprite("Exclamation", null, "exclamation")), 1f);
 		foreach (int type in new[] { 211, 212, 221, 231, 241, 311, 312, 321, 331, 341, 421, 431, 432, 441, 521, 531, 541, 741 })
 		{
 			int kind = type / 100;
@@ -64,7 +64,7 @@ public static partial class Scenes
 		}
 		spawner.BackpackZombie = Zombie<Enemy>("BackpackZombie", 20, 10, bite).gameObject;
 		EnemyCollectibles carrier = Zombie<EnemyCollectibles>("CollectiblesZombie", 20, 10, bite);
-		carrier.Enemy_Bag = Prefab(Sprite("EnemyBag", null, "collectible_bag"));
+		carrier.Enemy_Bag = Life(Prefab(Sprite("EnemyBag", null, "collectible_bag")), 1f);
 		spawner.CollectiblesZombie = carrier.gameObject;
 		spawner.objPopUp = Prefab(Obj("PopUp"));
 

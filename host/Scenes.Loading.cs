@@ -31,8 +31,8 @@ public static partial class Scenes
 		player.AddComponent<PlayerController>().playerPosition = 50f;
 		PlayerFire fire = player.AddComponent<PlayerFire>();
 		fire.objGun = Obj("Gun", player);
-		fire.objMuzzleFlash = Prefab(Obj("MuzzleFlash"));
-		fire.objMuzzleLight = Prefab(Obj("MuzzleLight"));
+		fire.objMuzzleFlash = Life(Prefab(Obj("MuzzleFlash")), 0.1f);
+		fire.objMuzzleLight = Life(Prefab(Obj("MuzzleLight")), 0.1f);
 		for (int weapon = 1; weapon <= 4; weapon++)
 		{
 			for (int weaponLevel = 1; weaponLevel <= 4; weaponLevel++)

@@ -109,12 +109,16 @@ public static partial class Scenes
 	}
 
 	// A short effect that follows the runner.
-	static GameObject Effect(string name, float duration)
+	static GameObject Effect(string name, float duration) { return Life(Prefab(Sprite(name, null, name)), duration); }
+
+	// A prefab whose copies are gone that long after they appear, as its animation would end (the
+	// effect's script also keeps each copy at the runner, a place that nothing reads).
+	static GameObject Life(GameObject prefab, float duration)
 	{
-		PlayerEffectAnimation effect = Prefab(Sprite(name, null, name)).AddComponent<PlayerEffectAnimation>();
+		PlayerEffectAnimation effect = prefab.AddComponent<PlayerEffectAnimation>();
 		effect.duration = duration;
 		effect.sound = "";
-		return effect.gameObject;
+		return prefab;
 	}
 
 	static void FloatingPowerUp(int type, int lvl)

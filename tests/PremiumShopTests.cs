@@ -56,6 +56,16 @@ public class PremiumShopTests : LiveHostTest
 	}
 
 	[Fact]
+	public void A_pack_or_a_conversion_can_t_be_had_by_calling_the_shop_s_own_methods()
+	{
+		string data = HostRun.NewData();
+		string output = HostRun.Run("RBRPremiumShop --data " + data, "send PremiumShopController OnBuyDiamond 7", "send PremiumShopController OnConvertDiamond", "tap PremiumSelectionButton1", "look");
+		Assert.Contains("no method OnBuyDiamond on PremiumShopController", output);
+		Assert.Contains("PremiumConfirmation/YourDiamonds: \"0\"", HostRun.LastLook(output));
+		Assert.DoesNotContain("\"cashOwned\":-1", HostRun.SaveFile(data));
+	}
+
+	[Fact]
 	public void Converting_takes_a_diamond_for_coins_and_with_none_says_not_enough()
 	{
 		string data = HostRun.Saved("{\"goldOwned\":100,\"cashOwned\":3}");

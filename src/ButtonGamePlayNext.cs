@@ -36,6 +36,7 @@ public class ButtonGamePlayNext : MonoBehaviour {
 				}
 			}
 		}
+		gameData.GetComponent<GameData>().isMiniGame = false;
 		// Keeps the game data object alive through the scene load so the new stage survives.
 		DontDestroyOnLoad(gameData);
 		

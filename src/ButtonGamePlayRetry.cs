@@ -12,6 +12,7 @@ public class ButtonGamePlayRetry : MonoBehaviour {
 		// Time scale carries over scene loads, so it is reset here or the next scene would start
 		// paused.
 		Time.timeScale = 1.0f;
+		gameData.GetComponent<GameData>().isMiniGame = false;
 		
 		Application.LoadLevel("RBRLoadout");
 	}

@@ -124,8 +124,8 @@ public class ButtonStageSelect : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// In normal mode this only ever sets isUnlocked to true; the locked branch leaves it as it
-	/// was.
+	/// Sets isUnlocked for the chapter shown, so a button refreshed for another chapter locks
+	/// again.
 	/// </summary>
 	void OnCheckUnlockedLevels(int chapter, int progress)
 	{
@@ -150,6 +150,7 @@ public class ButtonStageSelect : MonoBehaviour {
 			{
 				padlock.gameObject.SetActive(true);
 				label.gameObject.SetActive(false);
+				isUnlocked = false;
 			}
 			
 			for(int i=0; i < stars.Length; i++)
@@ -256,6 +257,7 @@ public class ButtonStageSelect : MonoBehaviour {
 			{
 				padlock.gameObject.SetActive(true);
 				label.gameObject.SetActive(false);
+				isUnlocked = false;
 			}
 		
 			

@@ -39,11 +39,13 @@ public class ChapterSelectTests
 	{
 		string data = HostRun.Saved("{\"chapter\":1,\"progression\":20,\"starsCollected\":" + HostRun.Slots(i => i <= 16 ? 1 : 0) + "}");
 		string output = ChapterSelect(data, "tap ButtonLevelSelectBack", "send ChapterSelectController MoveChapterButton 1",
-			"send ChapterSelectController MoveBase 0 800 0.5", "look", "tap ButtonStageSelect1", "look");
+			"send ChapterSelectController MoveBase 0 800 0.5", "look", "tap ButtonStageSelect7", "look", "tap ButtonStageSelect1", "look");
 		string panel = HostRun.Looks(output)[0];
 		Assert.Contains("StarsNormal/StarsAmtLevel: \"1/45\"", panel);
 		Assert.Contains("ButtonStageSelect1/Star1", panel);
 		Assert.Contains("ButtonStageSelect7/Padlock", panel);
+		// Open in chapter 1, stage 7 locks again in chapter 2.
+		Assert.StartsWith("scene RBRChapterSelect", HostRun.Looks(output)[1]);
 		// Chapter 2's first stage opens with its cutscene.
 		Assert.Contains("CutscenePanel(Clone): [cutscene2_1]", HostRun.LastLook(output));
 	}

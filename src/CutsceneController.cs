@@ -115,7 +115,9 @@ public class CutsceneController : MonoBehaviour {
 					Application.LoadLevel("RBRLoadout");
 				}
 			} else
+			if (generatingPanels)
 			{
+				// A skip already under way has cleared generatingPanels, so a held tap starts it once.
 				StartCoroutine(CompleteCutscene());
 			}
 		}
@@ -345,9 +347,10 @@ public class CutsceneController : MonoBehaviour {
 			cutsceneCamera.transform.position = new Vector3(cutsceneCamera.transform.position.x, cameraScrollTarget,
 			                                                cutsceneCamera.transform.position.z);
 		}
-		// cutsceneComplete is set only after this 0.1 s wait, and only then can input load the
-		// next scene.
+		// cutsceneComplete is set only after this 0.1 s wait and the skipping tap's release, and
+		// only then can input load the next scene.
 		yield return new WaitForSeconds(0.1f);
+		while (Input.GetButton("Fire1")) yield return null;
 		cutsceneComplete = true;
 		touchToSkip.SetActive(true);
 	}

@@ -16,4 +16,15 @@ public class CutsceneTests
 		Assert.Contains("TouchToSkip: [touch_to_skip]", page);
 		Assert.StartsWith("scene RBRLoadout", HostRun.LastLook(output));
 	}
+
+	[Fact]
+	public void A_longer_tap_completes_the_page_and_waits_for_the_next()
+	{
+		string data = HostRun.Saved("{\"chapter\":2,\"progression\":15}");
+		string output = HostRun.Run("RBRChapterSelect --data " + data, "tap ButtonStageSelect1", "hold Fire1 0.5", "look", "hold Fire1 0.03", "look");
+		string page = HostRun.Looks(output)[0];
+		Assert.StartsWith("scene RBRCutscene", page);
+		Assert.Contains("TouchToSkip: [touch_to_skip]", page);
+		Assert.StartsWith("scene RBRLoadout", HostRun.LastLook(output));
+	}
 }

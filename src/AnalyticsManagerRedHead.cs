@@ -34,8 +34,8 @@ public class AnalyticsManagerRedHead : MonoBehaviour
         }
     }
 
-    // Use this for initialization
-    void Start()
+    // Runs before OnEnable, so the SDK is started before the first scene is tracked.
+    void Awake()
     {
         DCAgent.setReportMode(DCReportMode.DC_AFTER_LOGIN);
 		UnityAnalytics.StartSDK ("YOUR_UNITY_ANALYTICS_APP_ID");

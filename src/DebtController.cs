@@ -7,13 +7,13 @@ public class DebtController : MonoBehaviour {
 	
 	}
 	
-	void OnEnable()
+	void Awake()
 	{
 		Messenger.AddListener<float>("OpenDebt", OnOpenDebt);
 		Messenger.AddListener("CloseDebt", OnCloseDebt);
 	}
 	
-	void OnDisable()
+	void OnDestroy()
 	{
 		Messenger.RemoveListener<float>("OpenDebt", OnOpenDebt);
 		Messenger.RemoveListener("CloseDebt", OnCloseDebt);
@@ -30,7 +30,7 @@ public class DebtController : MonoBehaviour {
 	
 	void OnCloseDebt()
 	{
-		// Disabling also unregisters both listeners through OnDisable.
+		// The listeners stay until the panel is destroyed, so a later OpenDebt shows it again.
 		gameObject.SetActive(false);
 	}
 }

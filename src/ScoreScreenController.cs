@@ -95,13 +95,14 @@ public class ScoreScreenController : MonoBehaviour {
         // Copied from GameData so a bonus already claimed on an earlier screen cannot be claimed
         // again. Slot 0 is Facebook and slot 1 is Twitter.
         socialBonusUsed     = new bool[2];
-        starRewardDiamondAmt= new int[3];
+        starRewardDiamondAmt= new int[4];
 
-        // Indexed by chapter-1 in CheckChapterStars, so only chapters 1 to 3 have a full-chapter
-        // bonus amount.
+        // Indexed by chapter-1 in CheckChapterStars: one full-chapter bonus amount for each of
+        // the four chapters.
         starRewardDiamondAmt[0] = 5;
         starRewardDiamondAmt[1] = 10;    
         starRewardDiamondAmt[2] = 15;     
+        starRewardDiamondAmt[3] = 20;
 
         for (int i=0; i < socialBonusUsed.Length; i++)
         {

@@ -1,8 +1,9 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
-/// Stretches a tk2d sprite to fill the camera view once, in Start. Later screen changes are not
-/// followed.
+/// Stretches a tk2d sprite to fill the camera view once, a frame after Start. Later screen changes
+/// are not followed.
 /// </summary>
 public class ScaleUI : MonoBehaviour
 {
@@ -47,8 +48,11 @@ public class ScaleUI : MonoBehaviour
         }
     }
 
-    void Start()
+    IEnumerator Start()
     {
+        // The resolution set in Awake takes effect when that frame ends, so Scale waits a frame
+        // to read the new screen size.
+        yield return null;
         Scale();
     }
 

@@ -1,6 +1,6 @@
 using Xunit;
 
-public class StartTests
+public class StartTests : LiveHostTest
 {
 	[Fact]
 	public void Start_opens_the_splash_screen_with_its_music_and_time_runs()
@@ -10,6 +10,19 @@ public class StartTests
 		Assert.Contains("scene RBRSplashScreen", output);
 		// The loading circle turns 36 degrees every 0.1 s.
 		Assert.Contains("UILoadingSpinningCircleController: [loading_circle] turned 252", output);
+	}
+
+	[Fact]
+	public void The_splash_background_fills_the_screen_at_the_resolution_the_game_sets()
+	{
+		using (var host = new LiveHost("--data " + HostRun.NewData()))
+		{
+			host.Run("wait 0.1");
+			dynamic scale = ((dynamic)host.Call("UnityEngine.GameObject", "Find", "ScaleUI")).transform.localScale;
+			// At 480x640 a camera view 10 units tall is 7.5 wide; the blank sprite is a unit square.
+			Assert.Equal(7.5f, (float)scale.x, 3);
+			Assert.Equal(10f, (float)scale.y, 3);
+		}
 	}
 
 	[Fact]

@@ -99,6 +99,7 @@ namespace UnityEngine
 			Resume(c => c.waitingFor == null || (c.waitingFor is WaitForSeconds && Time.time >= c.resumeAt) || (c.waitingFor is Coroutine && ((Coroutine)c.waitingFor).done));
 			Each(b => b.Call("LateUpdate"));
 			Input.EndFrame();
+			Screen.EndFrame();
 			Resume(c => c.waitingFor is WaitForEndOfFrame);
 			foreach (var pair in new List<KeyValuePair<Object, float>>(delayedDestroys))
 			{

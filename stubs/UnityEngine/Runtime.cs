@@ -75,10 +75,21 @@ namespace UnityEngine
 		public static int height = 960;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 
+		static int pendingWidth, pendingHeight;
+
+		/// <summary>As on a device, the switch takes effect when the current frame is finished.</summary>
 		public static void SetResolution(int w, int h, bool fullscreen, int preferredRefreshRate)
 		{
-			width = w;
-			height = h;
+			pendingWidth = w;
+			pendingHeight = h;
+		}
+
+		internal static void EndFrame()
+		{
+			if (pendingWidth == 0) return;
+			width = pendingWidth;
+			height = pendingHeight;
+			pendingWidth = 0;
 		}
 	}
 

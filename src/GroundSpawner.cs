@@ -91,9 +91,10 @@ public class GroundSpawner : MonoBehaviour {
 		stage = _gameData.stage;
 		if (chapter > 0) {
 			// Three ground templates per chapter, e.g. chapter 2 level 3 uses index 5. Chapter 0
-			// uses the same entries as chapter 1.
+			// uses the same entries, tiles and sequences as chapter 1.
 			objGround = objGrounds [(chapter-1)*3+(level-1)];
 		} else {
+			chapter = 1;
 			objGround = objGrounds [(0)+(level-1)];
 		}
 		InitializeGroundList ();

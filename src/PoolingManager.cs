@@ -53,8 +53,6 @@ public class PoolingManager : MonoBehaviour {
 		PrefabPoolToSet.cullDelay = 5;
 		PrefabPoolToSet.cullMaxPerPass = 5;
 		PrefabPoolToSet.limitInstances = false;
-		
-		PathologicalGames.PoolManager.Pools[PoolNameForPrefab].CreatePrefabPool(PrefabPoolToSet);
 	}
 	
 }

@@ -44,7 +44,6 @@ public class FieldFallingObject : FieldObstacle
 
         if (col.CompareTag("Ground"))
         {
-            Destroy(col.gameObject);
             DestroyThis(deathTime);
         }
 

@@ -99,7 +99,7 @@ public class FieldObstacle : FieldItemController {
 	}
 	
 	void LateUpdate() {
-		if(gameData.GetComponent<GameData>() != null) {
+		if(gameData != null && gameData.GetComponent<GameData>() != null) {
 			if(gameData.GetComponent<GameData>().isMiniGame) {
 				Destroy(gameObject);
 			}

@@ -98,7 +98,7 @@ public class FieldObstacleBomb : FieldItemController {
 	}
 	
 	void LateUpdate() {
-		if(gameData.GetComponent<GameData>() != null) {
+		if(gameData != null && gameData.GetComponent<GameData>() != null) {
 			if(gameData.GetComponent<GameData>().isMiniGame) {
 				Destroy(gameObject);
 			}

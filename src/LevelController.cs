@@ -134,6 +134,9 @@ public class LevelController : MonoBehaviour {
 		
 		//Watch
 		stopWatch = true;
+		// Init runs this again in an endless run, so the watch already counting is replaced.
+		StopCoroutine("StopWatch");
+		StartCoroutine("StopWatch");
 
 		// The television appears only on regular story stages. While it shows, the game UI stays
 		// hidden until HideTelevision is called.

@@ -802,7 +802,7 @@ public class EnemySpawner : MonoBehaviour
         // Integer Range excludes the upper bound, so the boss comes after 45 to 89 whole seconds.
         yield return new WaitForSeconds(Random.Range(45,90));
 
-        if(!gameData.GetComponent<GameData>().isMiniGame)
+        if(spawnMode > 0 && !gameData.GetComponent<GameData>().isMiniGame)
         {
             SpawnBoss(boss);
         }

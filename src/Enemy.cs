@@ -472,7 +472,7 @@ public class Enemy : MonoBehaviour, ITFSMClient{
 		// Reads killComboAmt[i+1] for i up to 5, so killComboAmt needs at least 7 entries and
 		// killComboMultiplier at least 6. Example: tiers 0,5,10 and killAmt 7 use multiplier[1].
 		for (int i=0; i<6; i++) {
-			if (this.levelController.GetComponent<ScoreCalculator>().killAmt >= this.levelController.GetComponent<ScoreCalculator>().killComboAmt[i] && this.levelController.GetComponent<ScoreCalculator>().killAmt < this.levelController.GetComponent<ScoreCalculator>().killComboAmt[i+1]) {
+			if (floatingScore != null && this.levelController.GetComponent<ScoreCalculator>().killAmt >= this.levelController.GetComponent<ScoreCalculator>().killComboAmt[i] && this.levelController.GetComponent<ScoreCalculator>().killAmt < this.levelController.GetComponent<ScoreCalculator>().killComboAmt[i+1]) {
 				this.floatingScore.GetComponent<tk2dTextMesh>().text = (this.currency * this.levelController.GetComponent<ScoreCalculator>().killComboMultiplier[i]).ToString();
 			}
 		}

@@ -473,6 +473,7 @@ public class ScoreCalculator : MonoBehaviour {
 
 			saveMeCounter++;
 			AdsManager.Instance.ShowVideoAd();
+			Time.timeScale = 1;
 			
 			saveMeUI.SetActive(false);
 			this.notificationText.SetActive(false);

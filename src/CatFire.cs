@@ -391,24 +391,27 @@ public class CatFire : MonoBehaviour
     private void Shoot(float angle, Transform gun, float dmg, int type)
     {
         dmg = dmg * levelController.GetComponent<PowerUpController>().damageMultiplier;
-        objBullet.GetComponent<Bullet>().damage = dmg;
-
-        if (piercingBullets == true)
-        {
-            objBullet.GetComponent<Bullet>().penetrate = true;
-        }
+        Transform bullet = null;
 
         if (dualSide == 0)
         {
-            PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
+            bullet = PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
         }
         else if (dualSide == 1)
         {
-            PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
+            bullet = PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
         }
         else if (dualSide == 2)
         {
-            PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
+            bullet = PoolManager.Pools[CatBulletPool].Spawn(objBullet.transform, gun.position, Quaternion.Euler(0f, angle, 0f));
+        }
+
+        // Set on the bullet spawned, as a pooled one keeps what it was made or last shot with.
+        bullet.GetComponent<Bullet>().damage = dmg;
+
+        if (piercingBullets == true)
+        {
+            bullet.GetComponent<Bullet>().penetrate = true;
         }
     }
 

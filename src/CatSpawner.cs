@@ -59,6 +59,8 @@ public class CatSpawner : MonoBehaviour
     private void OnStopCatSpawner()
     {
         CoroutineManager.DestroyAllCoroutines();
+        // The spawn loop is this behaviour's own coroutine, which the manager does not hold.
+        StopAllCoroutines();
     }
 
     private void OnStartCatSpawner()

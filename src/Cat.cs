@@ -65,6 +65,9 @@ public class Cat : MonoBehaviour, ITFSMClient
         // the end of the frame, so the rest of Update still runs this frame.
         if (_gamedata.isMiniGame)
         {
+            // A joined cat also leaves the runner's count, as Disappear lowers it.
+            if (isJoinPlayer)
+                _playercontroller.catCollected -= 1;
             Messenger.Broadcast("RemoveCat");
             Destroy(gameObject);
         }

@@ -241,7 +241,7 @@ public class PlayerFire : MonoBehaviour
 		// Backdated so the first shot goes out on the first tick.
 		lastShot = Time.time - cd;
 
-		// Ends when melee, the flamethrower or an empty magazine clears fireActive.
+		// Ends when melee, the flamethrower, a reload or an empty magazine clears fireActive.
 		while(fireActive && weaponID > 0){
 			yield return new WaitForSeconds(0.01f);
 
@@ -301,6 +301,8 @@ public class PlayerFire : MonoBehaviour
 	}
 
 	void OnReloadWeapon(){
+		// The running loop stops as on an empty magazine; the reload starts firing again.
+		fireActive = false;
 		reloadActive = true;
 		StartCoroutine(ReloadWeapon(maxAmmo, reload));
 	}

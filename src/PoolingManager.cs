@@ -16,7 +16,6 @@ public class PoolingManager : MonoBehaviour {
 			PathologicalGames.PrefabPool ObjectsPrefabPoolToSet = new PathologicalGames.PrefabPool(ObjectToPool);
 			// Single-prefab pools preload 10 instances; array pools preload 3 of each prefab.
 			SetPrefabPoolingObject(ObjectsPrefabPoolToSet, 10, PoolName);
-			PathologicalGames.PoolManager.Pools[PoolName].CreatePrefabPool(ObjectsPrefabPoolToSet);
 		}
 	}
 	
@@ -34,8 +33,6 @@ public class PoolingManager : MonoBehaviour {
 				ArrayObjectPrefabPools[i] = new PathologicalGames.PrefabPool(ArrayObjectToPool[i]);
 				
 				SetPrefabPoolingObject(ArrayObjectPrefabPools[i], 3, PoolName);
-				
-				PathologicalGames.PoolManager.Pools[PoolName].CreatePrefabPool(ArrayObjectPrefabPools[i]);
 			}
 		}
 	}
@@ -43,7 +40,8 @@ public class PoolingManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Shared settings: despawned instances above 20 are culled, at most 5 per pass with a
-	/// cullDelay of 5, and the instance count is not capped.
+	/// cullDelay of 5, and the instance count is not capped. Then the prefab pool is registered,
+	/// once, in the named pool.
 	/// </summary>
 	private static void SetPrefabPoolingObject(PathologicalGames.PrefabPool PrefabPoolToSet, int startAmount, string PoolNameForPrefab)
 	{
@@ -53,6 +51,8 @@ public class PoolingManager : MonoBehaviour {
 		PrefabPoolToSet.cullDelay = 5;
 		PrefabPoolToSet.cullMaxPerPass = 5;
 		PrefabPoolToSet.limitInstances = false;
+		
+		PathologicalGames.PoolManager.Pools[PoolNameForPrefab].CreatePrefabPool(PrefabPoolToSet);
 	}
 	
 }

@@ -28,7 +28,7 @@ public class ScaleUI : MonoBehaviour
     float worldScreenHeight;
     float worldScreenWidth;
     float ratioScale;
-    float h;
+    float heightScale;
 
     #endregion Private
 
@@ -67,8 +67,8 @@ public class ScaleUI : MonoBehaviour
         // Offset is added to the scale factor itself, not to a size or a position.
         ratioScale += offset.x;
 
-        h = worldScreenHeight / targetSprite.GetBounds().size.y;
-        h += offset.y;
+        heightScale = worldScreenHeight / targetSprite.GetBounds().size.y;
+        heightScale += offset.y;
         // Axes not chosen by stretchDirection keep their current scale.
         switch (stretchDirection)
         {
@@ -76,10 +76,10 @@ public class ScaleUI : MonoBehaviour
                 _thisTransform.localScale = new Vector3(ratioScale, _thisTransform.localScale.y, _thisTransform.localScale.z);
                 break;
             case Stretch.Vertical:
-                _thisTransform.localScale = new Vector3(_thisTransform.localScale.x, h, _thisTransform.localScale.z);
+                _thisTransform.localScale = new Vector3(_thisTransform.localScale.x, heightScale, _thisTransform.localScale.z);
                 break;
             case Stretch.Both:
-                _thisTransform.localScale = new Vector3(ratioScale, h, _thisTransform.localScale.z);
+                _thisTransform.localScale = new Vector3(ratioScale, heightScale, _thisTransform.localScale.z);
                 break;
         }
     }

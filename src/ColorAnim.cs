@@ -43,12 +43,12 @@ public class ColorAnim : UITweener {
 	/// Tweens from the sprite's current colour to the given one. OnUpdate lerps between them by
 	/// factor 0 to 1.
 	/// </summary>
-	static public ColorAnim Begin(GameObject go, float duration, Color _color)
+	static public ColorAnim Begin(GameObject go, float duration, Color color)
 	{
 
 		ColorAnim _tweener = UITweener.Begin<ColorAnim>(go, duration);
 		_tweener.BaseColor = _tweener._color;
-		_tweener.TargetColor = _color;
+		_tweener.TargetColor = color;
 		
 		return _tweener;
 	}

@@ -344,8 +344,8 @@ public class ShopSelectionController : MonoBehaviour {
 	/// saves twice.
 	/// </summary>
 	public void UpdatePlayerGold(){
-		playerGold = (int)gameData.GetComponent<GameData>().gold;
-		playerCash = (int)gameData.GetComponent<GameData>().cash;
+		playerGold = gameData.GetComponent<GameData>().gold;
+		playerCash = gameData.GetComponent<GameData>().cash;
 		yourGold.GetComponent<tk2dTextMesh>().text = playerGold.ToString();
 		yourGold.GetComponent<tk2dTextMesh>().Commit();
 		yourCash.GetComponent<tk2dTextMesh>().text = playerCash.ToString();

@@ -55,7 +55,7 @@ public class PremiumConfirmationController : MonoBehaviour {
 	/// Only num is used. premiumDesc is indexed from 0, so num must be at least 1, e.g. item 3
 	/// reads premiumDesc[2] and sprite "icon_premium_3".
 	/// </summary>
-	void OnOpenConfirmation(int num, int num1, int num2)
+	void OnOpenConfirmation(int num, int lvl, int type)
 	{
 		
 		blocker.SetActive(true);

@@ -470,12 +470,12 @@ public class ScoreScreenController : MonoBehaviour {
     /// is paid once per chapter, guarded by chapterCashGiven.
     /// </summary>
     void CheckChapterStars(){
-        int tempCounter = 0;
+        int chapterStars = 0;
         for(int i=0; i<15; i++){
-            tempCounter += gameData.GetComponent<GameData>().starSystem[(chapter-1)*15 + i + 1];
+            chapterStars += gameData.GetComponent<GameData>().starSystem[(chapter-1)*15 + i + 1];
         }
 
-        if(tempCounter == 45 && !gameData.GetComponent<GameData>().chapterCashGiven[chapter-1]){
+        if(chapterStars == 45 && !gameData.GetComponent<GameData>().chapterCashGiven[chapter-1]){
             AudioController.Play("Sound_Score_Victory");
             gameData.GetComponent<GameData>().chapterCashGiven[chapter-1] = true;
             gameData.GetComponent<GameData>().cash += starRewardDiamondAmt[chapter-1];

@@ -34,13 +34,13 @@ public class UnibillController : SingletonMonoBehaviour<UnibillController>
 			{
 				Debug.Log(item.name + " " + progress);
 			};
-			Unibiller.onDownloadFailedEvent += (PurchasableItem arg1, string arg2) =>
+			Unibiller.onDownloadFailedEvent += (PurchasableItem item, string error) =>
 			{
-				Debug.LogError(arg2);
+				Debug.LogError(error);
 			};
-			Unibiller.onDownloadCompletedEventString += (PurchasableItem obj, string dir) =>
+			Unibiller.onDownloadCompletedEventString += (PurchasableItem item, string dir) =>
 			{
-				Debug.Log("Completed download: " + obj.name);
+				Debug.Log("Completed download: " + item.name);
 
 				foreach (var f in new System.IO.DirectoryInfo(dir).GetFiles())
 				{

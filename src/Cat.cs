@@ -133,12 +133,12 @@ public class Cat : MonoBehaviour, ITFSMClient
     {
         public override System.Type ExecuteStateLogic(ITFSMClient obj)
         {
-            Cat p = obj as Cat;
+            Cat cat = obj as Cat;
 
             // The speed is recomputed every physics step, so the cat's speed follows the current
             // playerSpeed.
-            p.CalcTranslation();
-            p.MoveVertical(p.translation);
+            cat.CalcTranslation();
+            cat.MoveVertical(cat.translation);
 
             return default(System.Type);
         }
@@ -148,31 +148,31 @@ public class Cat : MonoBehaviour, ITFSMClient
     {
         public override void PrepareToExecute(ITFSMClient obj)
         {
-            Cat p = obj as Cat;
+            Cat cat = obj as Cat;
 
             // With upgrade slot 14 at 1, joining spawns one copy. The flag is set on the copy so
             // it does not clone itself when it joins.
-            if (p.gameData.GetComponent<GameData>().upgradeLevels[14] == 1 && !p.isThisClone)
+            if (cat.gameData.GetComponent<GameData>().upgradeLevels[14] == 1 && !cat.isThisClone)
             {
-                GameObject newCat = Instantiate(p.gameObject, p.transform.position, p.transform.rotation) as GameObject;
+                GameObject newCat = Instantiate(cat.gameObject, cat.transform.position, cat.transform.rotation) as GameObject;
                 newCat.GetComponent<Cat>().isThisClone = true;
             }
 
-            p.isJoinPlayer = true;
-            p.transform.parent = p.objPlayer.transform;
-            p._playercontroller.catCollected += 1;
+            cat.isJoinPlayer = true;
+            cat.transform.parent = cat.objPlayer.transform;
+            cat._playercontroller.catCollected += 1;
             // The lifetime restarts on contact, with the upgrade bonus, so it counts from joining
             // rather than from spawn.
-            p.lifeduration = p.defaultLifeDuration + p._gamedata.upgradeLevels[13] * 2;
+            cat.lifeduration = cat.defaultLifeDuration + cat._gamedata.upgradeLevels[13] * 2;
             // With a zero-width band, x >= 0 picks slot 0 and x < 0 picks slot 1 for the first
             // cat.
-            p.SetPosition(0, 0);
+            cat.SetPosition(0, 0);
 
             // Activate cat fire
-            p._catFire.OnCatStartFire();
+            cat._catFire.OnCatStartFire();
 
             // ChangePlayerAnimation
-            p._catAnim.SetWeapon(p._catFire.weaponID);
+            cat._catAnim.SetWeapon(cat._catFire.weaponID);
         }
 
         public override System.Type ExecuteStateLogic(ITFSMClient obj)
@@ -186,7 +186,6 @@ public class Cat : MonoBehaviour, ITFSMClient
 
         public override void PrepareToExecute(ITFSMClient obj)
         {
-            Cat p = obj as Cat;
         }
 
         /// <summary>
@@ -195,16 +194,16 @@ public class Cat : MonoBehaviour, ITFSMClient
         /// </summary>
         public override System.Type ExecuteStateLogic(ITFSMClient obj)
         {
-            Cat p = obj as Cat;
+            Cat cat = obj as Cat;
 
-            p._catFire.OnCatStopFire();
-            p.isJoinPlayer = false;
-            p.hasJoinPlayer = true;
-            p.lifeduration = p.defaultLifeDuration;
-            p.transform.parent = null;
-            p._playercontroller.catCollected -= 1;
+            cat._catFire.OnCatStopFire();
+            cat.isJoinPlayer = false;
+            cat.hasJoinPlayer = true;
+            cat.lifeduration = cat.defaultLifeDuration;
+            cat.transform.parent = null;
+            cat._playercontroller.catCollected -= 1;
 
-            TFSM.Instance.SetState(p, typeof(Run));
+            TFSM.Instance.SetState(cat, typeof(Run));
 
             return default(System.Type);
         }

@@ -205,9 +205,9 @@ public class ScoreCalculator : MonoBehaviour {
 		
 		gameData.GetComponent<GameData>().playerGainedScore 	= this.playerGainedScore;
 		gameData.GetComponent<GameData>().playerScore 			= this.playerScore;
-		// Gold accumulates across runs; playerTotalScore mirrors it truncated to int.
+		// Gold accumulates across runs; playerTotalScore mirrors it.
 		gameData.GetComponent<GameData>().gold 					+= this.playerGainedScore;
-		gameData.GetComponent<GameData>().playerTotalScore		= (int)gameData.GetComponent<GameData>().gold;
+		gameData.GetComponent<GameData>().playerTotalScore		= gameData.GetComponent<GameData>().gold;
 		
 		// Column assumes five stages per level: level 2, stage 3 gives column 8.
 		if (maxCombo >= this.GetComponent<LevelController>().comboRewardAmt[chapter, ((level - 1) * 5) + stage])

@@ -11,7 +11,7 @@ using UnityEngine;
 public class PlayerController : MonoBehaviour, ITFSMClient
 {
 	#region CONST
-	public const float TAP_THRESHOLD = 10f;	
+	public const float SLOW_MOTION_DURATION = 10f;	
 	#endregion
 
 	#region Reference
@@ -679,8 +679,8 @@ public class PlayerController : MonoBehaviour, ITFSMClient
 	#region Slow Motion
 	private void OnSlowMotion()
 	{
-		// Slow motion always lasts TAP_THRESHOLD.
-		slowMotionDuration = TAP_THRESHOLD;
+		// Slow motion always lasts SLOW_MOTION_DURATION.
+		slowMotionDuration = SLOW_MOTION_DURATION;
 		StartCoroutine(ActivateSlowMotion (slowMotionDuration)); 
 	}
 	#endregion
@@ -744,7 +744,7 @@ public class PlayerController : MonoBehaviour, ITFSMClient
         
         isSlowMotion = true;
         
-        // At timeScale 0.5, dur*0.5 scaled seconds take dur real seconds: 10 s for TAP_THRESHOLD.
+        // At timeScale 0.5, dur*0.5 scaled seconds take dur real seconds: 10 s for SLOW_MOTION_DURATION.
         yield return new WaitForSeconds(dur*0.5f);
         
         // Revert time passes
@@ -765,9 +765,9 @@ public class PlayerController : MonoBehaviour, ITFSMClient
 	} 	
 	
 	
-	private void OnSwitchAllowMovement(bool n)
+	private void OnSwitchAllowMovement(bool allow)
 	{
-		allowMovement = n;
+		allowMovement = allow;
 	}
 	#endregion
 	

@@ -146,11 +146,11 @@ public class DistanceIndicator : MonoBehaviour {
             else{
                 // Shows the distance left, clamped so that running past the finish shows 0.0m. For
                 // example, levelDist 300 and currDist 100 show 100.0m.
-                float tempCounter = (levelDist-currDist)/2;
-                if(tempCounter < 0){
-                    tempCounter = 0;
+                float distanceLeft = (levelDist-currDist)/2;
+                if(distanceLeft < 0){
+                    distanceLeft = 0;
                 }
-                _indicatorLabel.text = tempCounter.ToString("f1") + "m";
+                _indicatorLabel.text = distanceLeft.ToString("f1") + "m";
             }
             _indicatorLabel.Commit();
         }

@@ -160,7 +160,7 @@ public class EnemySpawner : MonoBehaviour
             for (int i = 0; i < spawnPosX.Length; i++)
             {
                 // Eight lanes 10 apart: i = 0 gives -40 and i = 7 gives 30.
-                spawnPosX[i] = (float)(i * 10 - 40);
+                spawnPosX[i] = i * 10 - 40;
             }
         }
         else
@@ -1277,58 +1277,58 @@ public class EnemySpawner : MonoBehaviour
                             // (walkers 8 to 11) in place of walkers 0 to 7, so the walkers array
                             // must hold at least 12 entries.
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[8], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[8], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[0], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[0], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 12:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[8], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[8], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[1], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[1], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 13:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[9], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[9], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[2], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[2], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 14:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[9], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[9], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[3], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[3], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 61:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[10], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[10], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[4], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[4], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 62:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[10], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[10], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[5], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[5], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 63:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[11], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[11], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[6], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[6], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                         case 64:
                             if(isMiniGame)
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[11], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[11], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             else
-                                thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[7], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                                thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn(walkers[7], new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                             AlterStatus(thisEnemy.gameObject);
                             break;
                     }
@@ -1337,7 +1337,7 @@ public class EnemySpawner : MonoBehaviour
                 {
                     // The prefab is loaded from Resources on every spawn and passed to the same
                     // "Enemy" pool.
-                    thisEnemy = (Transform)PathologicalGames.PoolManager.Pools[EnemyPool].Spawn((GameObject)Resources.Load("enemies/enemy_" + type), new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
+                    thisEnemy = PathologicalGames.PoolManager.Pools[EnemyPool].Spawn((GameObject)Resources.Load("enemies/enemy_" + type), new Vector3(spawnPosX[Mathf.FloorToInt(randomizer)], spawnPosY, -spawnPosY), new Quaternion(0, 0, 0, 0));
                     AlterStatus(thisEnemy.gameObject);
                 }
             }

@@ -70,7 +70,7 @@ public class LevelController : MonoBehaviour {
 		CoroutineManager.DestroyAllCoroutines();
 		
 		// turn off auto sleep of the phone
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		//Setup Objects
 		if(objPlayer == null) {

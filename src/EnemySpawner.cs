@@ -1347,22 +1347,22 @@ public class EnemySpawner : MonoBehaviour
     void AlterStatus(GameObject obj)
     {
         // Every spawned prefab must carry an Enemy component, or the field writes below throw.
-        Enemy tempObj = obj.GetComponent<Enemy>();
+        Enemy enemy = obj.GetComponent<Enemy>();
         
         if (isEndless && !isMiniGame)
         {
             // Adds 10 health per wave after the first, so wave 5 adds 40. The endless check comes
             // first, so dream stats are not applied in endless mode. A pooled zombie comes back
             // with the bonus of its last spawn, so it is counted from the prefab's health.
-            tempObj.maxHealth = tempObj.baseMaxHealth + (wave - 1)*10;
-            tempObj.health = tempObj.maxHealth;
+            enemy.maxHealth = enemy.baseMaxHealth + (wave - 1)*10;
+            enemy.health = enemy.maxHealth;
         }
         else if(isDream)
         {
             // Dream spawns get fixed stats that replace the prefab values.
-            tempObj.speed = 7;
-            tempObj.power = 0;
-            tempObj.maxHealth = 500;
+            enemy.speed = 7;
+            enemy.power = 0;
+            enemy.maxHealth = 500;
         }
     }
 

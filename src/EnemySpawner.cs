@@ -865,7 +865,7 @@ public class EnemySpawner : MonoBehaviour
         }
     }
 
-    IEnumerator IndividualEnemySpawner(int type, float min, float max)
+    IEnumerator IndividualEnemySpawner(int slot, float min, float max)
     {
         // All four slot spawners reach this at start. The first one spawns the boss, and
         // bossIsSpawned stops the other three.
@@ -880,19 +880,19 @@ public class EnemySpawner : MonoBehaviour
             // Rechecked after the wait so a stop during the wait spawns nothing.
             if (spawnMode == 1)
             {
-                if (type == 0)
+                if (slot == 0)
                 {
                     SpawnEnemy(first);
                 }
-                if (type == 1)
+                if (slot == 1)
                 {
                     SpawnEnemy(second);
                 }
-                if (type == 2)
+                if (slot == 2)
                 {
                     SpawnEnemy(third);
                 }
-                if (type == 3)
+                if (slot == 3)
                 {
                     SpawnEnemy(fourth);
                 }
@@ -900,7 +900,7 @@ public class EnemySpawner : MonoBehaviour
         }
     }
 
-    IEnumerator MiniGameEnemySpawner(int type)
+    IEnumerator MiniGameEnemySpawner(int slot)
     {
         while(spawnMode == 1)
         {
@@ -917,7 +917,7 @@ public class EnemySpawner : MonoBehaviour
         }
     }
 
-    IEnumerator EndlessEnemySpawner(int type)
+    IEnumerator EndlessEnemySpawner(int slot)
     {
         while (spawnMode == 1)
         {
@@ -928,10 +928,10 @@ public class EnemySpawner : MonoBehaviour
             float min = 0;
             float max = 0;
 
-            switch(type)
+            switch(slot)
             {
                 // Waits shrink by one second per wave down to fixed floors. At wave 3 the wait is
-                // 1 to 3 s here, 3 to 5 s for types 2 and 3, and 5 to 7 s for types 4 and 5. From
+                // 1 to 3 s here, 3 to 5 s for slots 2 and 3, and 5 to 7 s for slots 4 and 5. From
                 // wave 10 on they settle at 0.1 to 0.5 s, 0.1 to 1 s and 1 to 1.5 s.
                 case 0:
                     min = 4 - wave;
@@ -1020,85 +1020,85 @@ public class EnemySpawner : MonoBehaviour
             // spawnMode is rechecked after the wait so a stop during the wait spawns nothing.
             if (spawnMode == 1)
             {
-                // Types 0 and 1 share the chapter's basic enemy, and types 2 to 5 use the
+                // Slots 0 and 1 share the chapter's basic enemy, and slots 2 to 5 use the
                 // chapter's special types.
                 if(chapter == 1)
                 {
-                    if (type == 0)
+                    if (slot == 0)
                     {
                         SpawnEnemy(1);
                     }
-                    if (type == 1)
+                    if (slot == 1)
                     {
                         SpawnEnemy(1);
                     }
-                    if (type == 2)
+                    if (slot == 2)
                     {
                         SpawnEnemy(21);
                     }
-                    if (type == 3)
+                    if (slot == 3)
                     {
                         SpawnEnemy(31);
                     }
-                    if (type == 4)
+                    if (slot == 4)
                     {
                         SpawnEnemy(21);
                     }
-                    if (type == 5)
+                    if (slot == 5)
                     {
                         SpawnEnemy(31);
                     }
                 }
                 else if(chapter == 2)
                 {
-                    if (type == 0)
+                    if (slot == 0)
                     {
                         SpawnEnemy(1);
                     }
-                    if (type == 1)
+                    if (slot == 1)
                     {
                         SpawnEnemy(1);
                     }
-                    if (type == 2)
+                    if (slot == 2)
                     {
                         SpawnEnemy(22);
                     }
-                    if (type == 3)
+                    if (slot == 3)
                     {
                         SpawnEnemy(32);
                     }
-                    if (type == 4)
+                    if (slot == 4)
                     {
                         SpawnEnemy(42);
                     }
-                    if (type == 5)
+                    if (slot == 5)
                     {
                         SpawnEnemy(52);
                     }
                 }
                 else if(chapter == 3)
                 {
-                    if (type == 0)
+                    if (slot == 0)
                     {
                         SpawnEnemy(6);
                     }
-                    if (type == 1)
+                    if (slot == 1)
                     {
                         SpawnEnemy(6);
                     }
-                    if (type == 2)
+                    if (slot == 2)
                     {
                         SpawnEnemy(23);
                     }
-                    if (type == 3)
+                    if (slot == 3)
                     {
                         SpawnEnemy(33);
                     }
-                    if (type == 4)
+                    if (slot == 4)
                     {
                         SpawnEnemy(43);
                     }
-                    if (type == 5)
+                    if (slot == 5)
                     {
                         SpawnEnemy(53);
                     }

@@ -78,10 +78,10 @@ public class EnemyBoss : Enemy, ITFSMClient
     public override void UpdateHealth(float change)
     {
         // The old health is kept so the colour flash plays only on damage, never on healing.
-        float temp = health;
+        float preHealth = health;
         health = health + change;
         
-        if(temp > health)
+        if(preHealth > health)
         {
             GetComponentInChildren<ColorAnim>().ResetToBeginning();
             GetComponentInChildren<ColorAnim>().PlayForward();
